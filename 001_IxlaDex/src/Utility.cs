@@ -6,32 +6,8 @@ using System.Windows.Forms;
 using System.Threading;
 namespace IxlaDex
 {
-    public class Utility
+    public partial class Utility
     {
-        private static volatile Utility m_singletonUtility = null;
-        private static Mutex ms_threadMutex = new Mutex();
-        public static Utility Instance
-        {
-            get
-            {
-                // Only the first caller builds the instance, under the mutex.
-                if (m_singletonUtility == null)
-                {
-                    ms_threadMutex.WaitOne();
-
-                    m_singletonUtility = new Utility();
-                    ms_threadMutex.ReleaseMutex();
-                }
-
-                return m_singletonUtility;
-            }
-        }
-
-        private Utility()
-        {
-
-        }
-
         /// <summary>
         /// Accepts only 12 characters, where the last one is a check letter. Example: if the byte
         /// values of the first 11 characters add up to 790, then 790 % 26 = 10 and 10 + 65 = 75, so
@@ -311,14 +287,6 @@ namespace IxlaDex
             {
                 return true;
             }
-        }
-
-        public bool checkMailFormat(string mail)
-        {
-            string pattern = @"^(([^<>()[\]\\.,;:\s@\""]+(\.[^<>()[\]\\.,;:\s@\""]+)*)|(\"".+\""))@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\])|(([a-zA-Z\-0-9]+\.)+[a-zA-Z]{2,}))$";
-
-            System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(pattern);
-            return reg.IsMatch(mail);
         }
 
         /// <summary>

@@ -10,11 +10,8 @@ using Ionic.Zip;
 using System.Timers;
 using System.Threading;
 using System.Drawing.Imaging;
-using IxlaDex._SC;
-using IxlaDex._SD;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Eldelia.Security;
 
 namespace IxlaDex
 {
@@ -197,6 +194,18 @@ namespace IxlaDex
             {
             }
             return d;
+        }
+
+        /// <summary>
+        /// Marks the unit's map as old: the card's package.lst gets the "long ago" date.
+        /// </summary>
+        private void makeOldMapDate()
+        {
+            string pkgFile = m_sd.GetPkgFileName();
+            if (File.Exists(pkgFile))
+            {
+                File.SetLastWriteTime(pkgFile, Convert.ToDateTime("2015-01-01 00:00:00"));
+            }
         }
 
         private void writeUpdateTime(string file, string data)

@@ -580,7 +580,7 @@ namespace IxlaDex
             List<string> myJvList = new List<string>();
             try
             {
-                string myPath = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model + Utility.Instance.PolnavHeaderOfServer + "\\Map\\JunctionView";
+                string myPath = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model + Utility.Instance.JaltevelHeaderOfServer + "\\Map\\JunctionView";
                 if (System.IO.Directory.Exists(myPath) == false)
                 {
                     return false;
@@ -599,7 +599,7 @@ namespace IxlaDex
                     }
                 }
 
-                string path = Utility.Instance.ExtDrive + Utility.Instance.PolnavHeader + "\\Map\\JunctionView";
+                string path = Utility.Instance.ExtDrive + Utility.Instance.JaltevelHeader + "\\Map\\JunctionView";
                 myJvs = System.IO.Directory.GetFiles(path);
                 Log.Instance().writeLog("    Number of  " + path + " ==> " + myJvs.Length, Log_Status.Info);
                 for (int i = 0; i < myJvs.Length; i++)
@@ -637,8 +637,8 @@ namespace IxlaDex
             string src = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model;
             if (Utility.Instance.Removable == true)
             {//Removable+root=Polnav6
-                String src_Mypackage_lst_file = Utility.Instance.ExtDrive + "\\" + Utility.Instance.PolnavHeader + "\\package.lst.bk";
-                String packageLst = Utility.Instance.ExtDrive + "\\" + Utility.Instance.PolnavHeader + "\\package.lst";
+                String src_Mypackage_lst_file = Utility.Instance.ExtDrive + "\\" + Utility.Instance.JaltevelHeader + "\\package.lst.bk";
+                String packageLst = Utility.Instance.ExtDrive + "\\" + Utility.Instance.JaltevelHeader + "\\package.lst";
                 // The card's package.lst is saved beside itself and restored after the copy, so
                 // the downloaded package.lst does not stay on the card. The card must already hold
                 // the file, or File.Copy throws out of this method.
@@ -670,8 +670,8 @@ namespace IxlaDex
                     Log.Instance().writeLog("copy " + srcFile + " to " + dstFile, Log_Status.Info);
                 }
 
-                src = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model + "\\" + Utility.Instance.PolnavHeaderOfServer;
-                string dst = Utility.Instance.ExtDrive + "\\" + Utility.Instance.PolnavHeader;
+                src = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model + "\\" + Utility.Instance.JaltevelHeaderOfServer;
+                string dst = Utility.Instance.ExtDrive + "\\" + Utility.Instance.JaltevelHeader;
                 Log.Instance().writeLog("copyMapKeyToSD(overwrite SD\\Polnav6) src=" + src + ", dst=" + dst, Log_Status.Info);
                 bStopPoi = true;
                 // Both flags are true, so their order in the constructor call does not matter
@@ -753,7 +753,7 @@ namespace IxlaDex
             // whole result false.
             if (m_result == true)
             {
-                string packageLst = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model + "\\" + Utility.Instance.PolnavHeader + "\\package.lst";
+                string packageLst = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model + "\\" + Utility.Instance.JaltevelHeader + "\\package.lst";
                 if (m_valrovanMode == true)
                 {
                     // The list is read from the drive, trying Polnav6 first and Polnav6OBUIV
@@ -777,7 +777,7 @@ namespace IxlaDex
                     // other than the selected model; an existing one is left alone.
                     if (Utility.Instance.Model != platform)
                     {
-                        string add_map = Utility.Instance.ExtDrive + "\\" + Utility.Instance.PolnavHeader + "\\add_map.txt";
+                        string add_map = Utility.Instance.ExtDrive + "\\" + Utility.Instance.JaltevelHeader + "\\add_map.txt";
                         if (System.IO.File.Exists(add_map) == false)
                         {
                             Utility.Instance.writeFile(add_map, "");

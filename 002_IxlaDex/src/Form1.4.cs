@@ -57,7 +57,7 @@ namespace IxlaDex
                             if (size > 0)//when clear sd and install map
                                 temp = pinfoFilePath.Substring(unzipTargetPath.Length, size-1);
 
-                            Utility.Instance.PolnavHeaderOfServer = temp;
+                            Utility.Instance.JaltevelHeaderOfServer = temp;
                         }
                         else
                         {
@@ -779,7 +779,7 @@ namespace IxlaDex
                             Utility.Instance.ExtDrive = rootpath;
                             Utility.Instance.Removable = true;
                             Utility.Instance.CarInfoPath = "";
-                            Utility.Instance.PolnavHeader = carInfoHeader;   //\\Polnav6//937HD...
+                            Utility.Instance.JaltevelHeader = carInfoHeader;   //\\Polnav6//937HD...
 
                             m_activationMode = false;
 

@@ -14,7 +14,7 @@ namespace IxlaDex
     /// <summary>
     /// 工具的實用類別
     /// </summary>
-    public class Utility
+    public partial class Utility
     {
         #region SingelTon
         private static volatile Utility m_singletonUtility = null;

@@ -4,7 +4,11 @@ namespace IxlaDex
     {
         Info,
         Fail,
-        Debug
+        Debug,
+        SystemInformation = 0,
+        CustomerOperation = 1,
+        FailCustomerOperation = 3,
+        FailSystemInformation = 4
     }
 
 

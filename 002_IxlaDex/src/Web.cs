@@ -18,6 +18,14 @@ namespace IxlaDex
 	/// </summary>
 	public class Web
     {
+        public const int SUCCESS = (int)PSERROR.ok;
+        public const int NO_TRANSACTION = (int)PSERROR.db_no_transaction;
+        public const int SC_INCORRECT = (int)PSERROR.sc_incorrect;
+        public const int SC_InUSED = (int)PSERROR.sc_used;
+        public const int SC_WRONG_TYPE = (int)PSERROR.sc_wrong_type;
+        public const int EXT_SC_INCORRECT = (int)PSERROR.ext_card_not_found;
+        public const int EXT_SC_InUSED = (int)PSERROR.ext_card_is_used;
+
         /// <summary>
         /// Receives the open response body. Its return value becomes getWeb's result, and the
         /// stream is closed by getWeb after it returns.
