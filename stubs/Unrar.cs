@@ -2,6 +2,7 @@
 // through the SharpCompress package. Only the members that DecompressForm calls.
 using System;
 using System.IO;
+using SharpCompress.Archives;
 using SharpCompress.Archives.Rar;
 using SharpCompress.Common;
 

@@ -340,8 +340,8 @@ namespace IxlaDex
         }
 
         /// <summary>
-        /// The USB drive is checked first and then C:, both against the same MinFreeSpaceUSB
-        /// threshold. The first shortfall shows its own message and stops.
+        /// The USB drive is checked first against MinFreeSpaceUSB, then C: against
+        /// MinFreeSpaceDriveC. The first shortfall shows its own message and stops.
         /// </summary>
         private bool checkFreeSpaceEnough()
         {
@@ -355,7 +355,7 @@ namespace IxlaDex
             }
 
             freeSpace = GetTotalFreeSpace(@"C:\");
-            if (freeSpace < MinFreeSpaceUSB)
+            if (freeSpace < MinFreeSpaceDriveC)
             {
                 MsgDialog dlg = new MsgDialog("Warning", Tr.Instance.text("TR_DriveC_Insufficient_Space"), 0);
                 dlg.Owner = this;
@@ -440,6 +440,9 @@ namespace IxlaDex
                 case 1:
                 case 7:
                     init_tabPage_myMap();
+                    break;
+                case 9:
+                    init_tabPage_unzip();
                     break;
             }
         }

@@ -637,6 +637,7 @@ namespace IxlaDex
             string src = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model;
             if (Utility.Instance.Removable == true)
             {//Removable+root=Polnav6
+                backupSD();
                 String src_Mypackage_lst_file = Utility.Instance.ExtDrive + "\\" + Utility.Instance.JaltevelHeader + "\\package.lst.bk";
                 String packageLst = Utility.Instance.ExtDrive + "\\" + Utility.Instance.JaltevelHeader + "\\package.lst";
                 // The card's package.lst is saved beside itself and restored after the copy, so
@@ -816,7 +817,7 @@ namespace IxlaDex
                 bool bStopPoi = true;
                 bool bStopPin = false;
 
-                string src = m_sd.getDrive() + "\\Ponav6";
+                string src = m_sd.getDrive() + "\\Polnav6";
                 string dst = m_sd.getBackupPath();
 
                 CopyForm copyForm1 = new CopyForm(src, dst, bStopPoi, bStopPin);

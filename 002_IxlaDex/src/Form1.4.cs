@@ -973,6 +973,66 @@ namespace IxlaDex
             listView_newMap_SelectedIndexChanged(sender, e);
         }
 
+        /// <summary>
+        /// Downloads the map picked on page 6, found in the model's map list the way the new-map
+        /// list matches name and version. Nothing happens without a selected row.
+        /// </summary>
+        private void button_modelMap_next_Click(object sender, EventArgs e)
+        {
+            if (listView_modelMap.SelectedItems.Count == 0 || Device_Info.ModelSeparatedMapList == null)
+            {
+                return;
+            }
+            string m_name = listView_modelMap.SelectedItems[0].SubItems[1].Text;
+            string m_version = listView_modelMap.SelectedItems[0].SubItems[2].Text;
+            foreach (Map map in Device_Info.ModelSeparatedMapList)
+            {
+                if (map.map_name.Equals(m_name) && m_version.IndexOf(map.map_version) >= 0)
+                {
+                    m_downloadMapUri = map.map_file;
+                    m_map = map;
+                    startDownloadMap(m_downloadMapUri, m_map.model);
+                    break;
+                }
+            }
+        }
+
+        private void button_finishPage_home_Click(object sender, EventArgs e)
+        {
+            if (m_delDownloadWhenComplete)
+            {
+                delFileWithForm(button_finishPage_home.Text, Utility.Instance.GetConfigPackageRoot());
+            }
+            tabControl_main.SelectedIndex = 0;  //Goto Welcome page
+        }
+
+        private void init_tabPage_unzip()
+        {
+            label_unzup_title.Text = Tr.Instance.text("TR_UnzipTitle");
+            label9.Text = Tr.Instance.text("TR_UnzipInput");
+            label10.Text = Tr.Instance.text("TR_UnzipOutput");
+            btn_unzip_browse1.Text = Tr.Instance.text("TR_Browse");
+            button_unzip_start.Text = Tr.Instance.text("TR_Start");
+            label_unzip_Result.Text = "";
+        }
+
+        private void btn_unzip_browse1_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Filter = "zip, rar|*.zip;*.rar";
+            if (dlg.ShowDialog(this) == DialogResult.OK)
+            {
+                textBox_unzip_inputFile.Text = dlg.FileName;
+            }
+        }
+
+        private void button_unzip_start_Click(object sender, EventArgs e)
+        {
+            label_unzip_Result.Text = "";
+            bool b = decompressMap(textBox_unzip_inputFile.Text, textBox_unzip_output.Text);
+            label_unzip_Result.Text = Tr.Instance.text(b ? "TR_UnzipOK" : "TR_UnzipFail");
+        }
+
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             Utility.Instance.SetCookie("LANG", comboBox_lang.SelectedIndex.ToString());

@@ -621,6 +621,7 @@ namespace IxlaDex
 						if (Utility.Instance.GetToolServer(m_server).Length == 0)
 						{
 								Close();
+								return;
 						}
 
 					

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using IxlaDex;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace IxlaDex.Tests
+{
+    /// <summary>
+    /// Keeps the program's settings, cookie and card state as they were before a test, and closes
+    /// the modal dialogs that the program opens, keeping their texts.
+    /// </summary>
+    public class Env : IDisposable
+    {
+        public static readonly string Dir = Application.StartupPath;
+        readonly Dictionary<string, byte[]> m_saved = new Dictionary<string, byte[]>();
+        readonly Timer m_closer = new Timer { Interval = 100 };
+        public readonly List<string> Dialogs = new List<string>();
+
+        public Env()
+        {
+            foreach (string file in new[] { "Config/System.ini", "Config/Config.ini", ".mycookie" })
+            {
+                string path = Path.Combine(Dir, file);
+                m_saved[path] = File.Exists(path) ? File.ReadAllBytes(path) : null;
+            }
+            File.WriteAllText(Path.Combine(Dir, "nocheckupdate.txt"), "");
+            Utility.Instance.SysReady = false;
+            m_closer.Tick += (s, e) => CloseDialogs();
+            m_closer.Start();
+        }
+
+        /// <summary>Closes every open modal dialog but the Loading one, keeping its texts.</summary>
+        public void CloseDialogs()
+        {
+            foreach (Form form in new List<Form>(OpenForms()))
+            {
+                if (form.Modal && !(form is Loading))
+                {
+                    Dialogs.Add(Texts(form));
+                    form.DialogResult = DialogResult.OK;
+                    form.Close();
+                }
+            }
+        }
+
+        static IEnumerable<Form> OpenForms()
+        {
+            foreach (Form form in Application.OpenForms)
+                yield return form;
+        }
+
+        public static string Texts(Control control)
+        {
+            StringBuilder sb = new StringBuilder(control.Text);
+            foreach (Control child in control.Controls)
+                sb.Append("|").Append(Texts(child));
+            return sb.ToString();
+        }
+
+        public static void Ini(string file, string section, string key, string value)
+        {
+            new IniFile(Path.Combine(Dir, file)).IniWriteValue(section, key, value);
+        }
+
+        /// <summary>Pumps messages until the condition holds or the time runs out.</summary>
+        public static bool Pump(Func<bool> until, int ms = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return until();
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(target, args);
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .GetValue(target);
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .SetValue(target, value);
+        }
+
+        public void Dispose()
+        {
+            m_closer.Stop();
+            CloseDialogs();
+            foreach (Form form in new List<Form>(OpenForms()))
+                form.Close();
+            foreach (KeyValuePair<string, byte[]> item in m_saved)
+            {
+                if (item.Value == null)
+                    File.Delete(item.Key);
+                else
+                    File.WriteAllBytes(item.Key, item.Value);
+            }
+            Utility.Instance.ExtDrive = "";
+            Utility.Instance.Removable = false;
+            Utility.Instance.CarInfoPath = "";
+            Utility.Instance.JaltevelHeader = "";
+        }
+    }
+}
