@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -35,12 +36,16 @@ namespace IxlaDex.Tests
             m_closer.Start();
         }
 
-        /// <summary>Closes every open modal dialog but the Loading one, keeping its texts.</summary>
+        /// <summary>
+        /// Closes every open modal dialog but those that close themselves (Loading and the
+        /// progress dialogs), keeping its texts.
+        /// </summary>
         public void CloseDialogs()
         {
             foreach (Form form in new List<Form>(OpenForms()))
             {
-                if (form.Modal && !(form is Loading))
+                if (form.Modal && !(form is Loading || form is DelForm || form is CopyForm
+                    || form is DecompressForm || form is DownloadMapForm))
                 {
                     Dialogs.Add(Texts(form));
                     form.DialogResult = DialogResult.OK;
@@ -61,6 +66,35 @@ namespace IxlaDex.Tests
             foreach (Control child in control.Controls)
                 sb.Append("|").Append(Texts(child));
             return sb.ToString();
+        }
+
+        /// <summary>Creates and loads the main window, waiting for the start to finish.</summary>
+        public static Form1 Start()
+        {
+            Form1 form = new Form1();
+            form.Show();
+            Pump(() => Utility.Instance.SysReady || form.IsDisposed || !form.Visible, 8000);
+            return form;
+        }
+
+        public static string NewTempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ixladex_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static void Write(string path, string text)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+        }
+
+        /// <summary>The text of key in the dictionary file (the current language's by default).</summary>
+        public static string Dict(string key, string file = null)
+        {
+            return File.ReadAllLines(Path.Combine(Dir, "Lang", file ?? Tr.Instance.getLang()))
+                .First(l => l.StartsWith(key + "=")).Substring(key.Length + 1).Replace("\\n", "\n");
         }
 
         public static void Ini(string file, string section, string key, string value)
