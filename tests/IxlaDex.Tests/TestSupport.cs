@@ -97,6 +97,17 @@ namespace IxlaDex.Tests
                 .First(l => l.StartsWith(key + "=")).Substring(key.Length + 1).Replace("\\n", "\n");
         }
 
+        /// <summary>The web stand-in that tests/run starts, and the copy of its data it serves.</summary>
+        public static readonly string StubUrl = "http://127.0.0.1:" + Environment.GetEnvironmentVariable("WEBSTUB_PORT");
+        public static readonly string StubData = Environment.GetEnvironmentVariable("WEBSTUB_DATA");
+
+        /// <summary>Points the master and backup server at the web stand-in.</summary>
+        public static void UseStub()
+        {
+            Ini("Config/System.ini", "SERVER", "master_server", StubUrl);
+            Ini("Config/System.ini", "SERVER", "backup_server", StubUrl);
+        }
+
         public static void Ini(string file, string section, string key, string value)
         {
             new IniFile(Path.Combine(Dir, file)).IniWriteValue(section, key, value);
