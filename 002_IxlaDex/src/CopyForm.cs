@@ -39,8 +39,8 @@ namespace IxlaDex
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 
-			// Callers build Windows paths with backslashes; Mono on Linux does not map them
-			// reliably (even with MONO_IOMAP), so they become the platform separator here.
+			// Callers build Windows paths with backslashes; they become the platform separator
+			// here, so the paths also hold where a backslash is no folder separator.
 			m_src = (src ?? "").Replace('\\', Path.DirectorySeparatorChar);
 			m_dst = (dst ?? "").Replace('\\', Path.DirectorySeparatorChar);
 			m_stopPin = stopPin;
