@@ -1,8 +1,6 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Threading;
-using System.Windows.Forms;
 
 namespace IxlaDex
 {
@@ -11,7 +9,7 @@ namespace IxlaDex
 	/// stopPin an existing pinfo.txt at the destination is kept; with stopPoi existing files
 	/// under a POI folder at the destination are kept. Closes itself when the copy ends.
 	/// </summary>
-	public partial class CopyForm : Form
+	public class CopyForm : ProgressForm
 	{
 		private string m_src = "";
 		private string m_dst = "";
@@ -19,34 +17,18 @@ namespace IxlaDex
 		private bool m_stopPoi = false;
 
 		private bool m_result = false;
-		private bool m_alignRightToLeft = false;
-		private volatile bool m_isFinish = true;
 		private int m_totalCount = 0;
 		private int m_copiedCount = 0;
-		private DateTime m_startCopyTime;
 
 		public CopyForm(string src, string dst, bool stopPin, bool stopPoi)
+			: base("Copy", "TR_CopyLabel")
 		{
-			string tf = Utility.Instance.getToolIconFile();
-			if (File.Exists(tf))
-			{
-				this.Icon = new Icon(tf);
-			}
-
-			this.StartPosition = FormStartPosition.CenterParent;
-
-			this.FormBorderStyle = FormBorderStyle.FixedSingle;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-
 			// Callers build Windows paths with backslashes; they become the platform separator
 			// here, so the paths also hold where a backslash is no folder separator.
 			m_src = (src ?? "").Replace('\\', Path.DirectorySeparatorChar);
 			m_dst = (dst ?? "").Replace('\\', Path.DirectorySeparatorChar);
 			m_stopPin = stopPin;
 			m_stopPoi = stopPoi;
-
-			InitializeComponent();
 		}
 
 		public string Title
@@ -61,140 +43,7 @@ namespace IxlaDex
 			get { return m_result; }
 		}
 
-		public bool AlignTextRightToLeft
-		{
-			get { return m_alignRightToLeft; }
-			set
-			{
-				m_alignRightToLeft = value;
-				RightToLeft r = value ? RightToLeft.Yes : RightToLeft.No;
-				label_status.RightToLeft = r;
-				label_file.RightToLeft = r;
-				label_elapsedTime.RightToLeft = r;
-			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
-		#region Windows Form Designer generated code
-
-		private void InitializeComponent()
-		{
-			this.components = new System.ComponentModel.Container();
-			this.label_status = new System.Windows.Forms.Label();
-			this.progressBar_copy = new System.Windows.Forms.ProgressBar();
-			this.label_file = new System.Windows.Forms.Label();
-			this.label_elapsedTime = new System.Windows.Forms.Label();
-			this.timer1 = new System.Windows.Forms.Timer(this.components);
-			this.SuspendLayout();
-			// 
-			// label_status
-			// 
-			this.label_status.AutoSize = true;
-			this.label_status.Font = new System.Drawing.Font("Microsoft JhengHei", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label_status.Location = new System.Drawing.Point(19, 23);
-			this.label_status.Name = "label_status";
-			this.label_status.TabIndex = 0;
-			this.label_status.Text = "label_status";
-			// 
-			// progressBar_copy
-			// 
-			this.progressBar_copy.Location = new System.Drawing.Point(19, 73);
-			this.progressBar_copy.Name = "progressBar_copy";
-			this.progressBar_copy.Size = new System.Drawing.Size(698, 35);
-			this.progressBar_copy.TabIndex = 1;
-			// 
-			// label_file
-			// 
-			this.label_file.AutoEllipsis = true;
-			this.label_file.Font = new System.Drawing.Font("Microsoft JhengHei", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label_file.Location = new System.Drawing.Point(19, 132);
-			this.label_file.Name = "label_file";
-			this.label_file.Size = new System.Drawing.Size(698, 110);
-			this.label_file.TabIndex = 2;
-			this.label_file.Text = "";
-			// 
-			// label_elapsedTime
-			// 
-			this.label_elapsedTime.AutoSize = true;
-			this.label_elapsedTime.Font = new System.Drawing.Font("Microsoft JhengHei", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label_elapsedTime.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-			this.label_elapsedTime.Location = new System.Drawing.Point(19, 282);
-			this.label_elapsedTime.Name = "label_elapsedTime";
-			this.label_elapsedTime.TabIndex = 3;
-			this.label_elapsedTime.Text = "00:00:00";
-			// 
-			// timer1
-			// 
-			this.timer1.Interval = 500;
-			this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
-			// 
-			// CopyForm
-			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(9F, 18F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(735, 334);
-			this.Controls.Add(this.label_status);
-			this.Controls.Add(this.progressBar_copy);
-			this.Controls.Add(this.label_file);
-			this.Controls.Add(this.label_elapsedTime);
-			this.Name = "CopyForm";
-			this.ShowInTaskbar = false;
-			this.Text = "Copy";
-			this.Load += new System.EventHandler(this.CopyForm_Load);
-			this.ResumeLayout(false);
-			this.PerformLayout();
-
-		}
-		#endregion
-
-		private System.ComponentModel.IContainer components = null;
-		private System.Windows.Forms.Label label_status;
-		private System.Windows.Forms.ProgressBar progressBar_copy;
-		private System.Windows.Forms.Label label_file;
-		private System.Windows.Forms.Label label_elapsedTime;
-		private System.Windows.Forms.Timer timer1;
-
-		/// <summary>
-		/// Disables the close button; the form closes itself when the copy ends.
-		/// </summary>
-		protected override CreateParams CreateParams
-		{
-			get
-			{
-				CreateParams cp = base.CreateParams;
-				cp.ClassStyle |= 0x200;
-				return cp;
-			}
-		}
-
-		private void CopyForm_Load(object sender, EventArgs e)
-		{
-			if (this.Owner == null)
-			{
-				this.CenterToScreen();
-			}
-
-			progressBar_copy.Style = ProgressBarStyle.Blocks;
-			progressBar_copy.Value = 0;
-			label_file.Text = "";
-			string s = Tr.Instance.text("TR_CopyLabel");
-			label_status.Text = s.Equals("TR_CopyLabel") ? "Copying ..." : s;
-
-			m_isFinish = false;
-			m_startCopyTime = DateTime.Now;
-			timer1.Enabled = true;
-			ThreadPool.QueueUserWorkItem(new WaitCallback(startThreadFunc));
-		}
-
-		private void startThreadFunc(object o)
+		protected override void doWork()
 		{
 			bool ok = true;
 			try
@@ -222,13 +71,7 @@ namespace IxlaDex
 			}
 
 			m_result = ok;
-			m_isFinish = true;
-			Action act = () => {
-				timer1.Enabled = false;
-				this.Close();
-			};
-			try { this.BeginInvoke((Delegate)act); }
-			catch { }
+			finish(null);
 		}
 
 		private void copyTree(DirectoryInfo src, string dst)
@@ -246,9 +89,7 @@ namespace IxlaDex
 
 		private void copyOneFile(string srcFile, string dstFile)
 		{
-			Action show = () => { label_file.Text = srcFile; };
-			try { this.BeginInvoke((Delegate)show); }
-			catch { }
+			showProgress(srcFile, -1);
 
 			if (!keepDestination(dstFile))
 			{
@@ -265,12 +106,7 @@ namespace IxlaDex
 			}
 
 			int done = Interlocked.Increment(ref m_copiedCount);
-			Action act = () => {
-				progressBar_copy.Maximum = Math.Max(m_totalCount, 1);
-				progressBar_copy.Value = Math.Min(done, progressBar_copy.Maximum);
-			};
-			try { this.BeginInvoke((Delegate)act); }
-			catch { }
+			showProgress(null, done * 100 / Math.Max(m_totalCount, 1));
 		}
 
 		/// <summary>
@@ -299,17 +135,6 @@ namespace IxlaDex
 				}
 			}
 			return false;
-		}
-
-		private void timer1_Tick(object sender, EventArgs e)
-		{
-			if (!m_isFinish)
-			{
-				label_status.Visible = !label_status.Visible;
-			}
-			TimeSpan ts = DateTime.Now.Subtract(m_startCopyTime);
-			int x = (int)ts.TotalSeconds;
-			label_elapsedTime.Text = (x / 3600).ToString("00") + ":" + ((x % 3600) / 60).ToString("00") + ":" + (x % 60).ToString("00");
 		}
 	}
 }
