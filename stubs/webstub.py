@@ -1,57 +1,30 @@
 #!/usr/bin/env python3
 # Stand-in for the vendor's web side of IxlaDex, written from the calls in the code alone:
-#   * the web service on the master/backup server of Config\System.ini ([SERVER] master_server,
-#     backup_server): /WEBAPI/KAP6, /WEBAPI/MTX, /WEBAPI/VALROVAN and /SC_Key_Service/SC_Key_Gen
-#     (002_IxlaDex/src/Web.cs), including its licence calls, which here always refuse;
-#   * the tool server and the package-list server at the fixed host maptool.example
-#     (Utility.GetToolServer, Utility.GetPkgServer), which the program reaches through the
-#     http_proxy setting, i.e. with absolute URLs in the request line;
-#   * the map download URLs of the device profiles, with Range support (Web.DownloadMapWithResume);
-#   * the purchase page that BuyOnlineForm opens in the browser (/buy_online/diana.jsp).
+#   * the web service on the master/backup server of Config\System.ini: /WEBAPI/KAP6, /WEBAPI/MTX,
+#     /WEBAPI/VALROVAN and /SC_Key_Service/SC_Key_Gen (002_IxlaDex/src/Web.cs); its licence calls
+#     always refuse;
+#   * the tool server and the package-list server at the fixed host maptool.example, which the
+#     program reaches through the http_proxy setting (absolute URLs in the request line);
+#   * the map download URLs of the device profiles, resumed with "Range: bytes=N-".
 #
-# Usage:  python3 stubs/webstub.py PORT [DATA_DIR]      (PORT 0 picks a free port)
-#         python3 stubs/webstub.py --sum UUID DEVICE_ID (prints checkSum1013(UUID + DEVICE_ID))
-# Binds 127.0.0.1:PORT. DATA_DIR defaults to the folder "data" next to this file. Every request
-# re-reads the data files, so a test can edit them while the stand-in runs. Each request line is
-# logged to stderr. SIGTERM or SIGINT stops it cleanly (exit status 0). The start line on stderr
-# gives the address and the pid; env WEBSTUB_PIDFILE names a file to write the pid to.
+# Usage: python3 stubs/webstub.py PORT [DATA_DIR]   (PORT 0 picks a free port; DATA_DIR defaults
+# to stubs/data). Binds 127.0.0.1. Every request re-reads the data files; each request line is
+# logged to stderr; SIGTERM or SIGINT stops it; env WEBSTUB_PIDFILE names a file for the pid.
 #
-# Layout served (request targets may be relative or absolute; scheme and host are dropped):
-#   /WEBAPI/KAP6?api=...   hello (POST, body "?api=hello"), device_info, save_map_update_log,
-#                          get_quota, savelog, model_price, pkgserver, toolserver, modeltool,
-#                          error_report, fa_sc
-#   /WEBAPI/MTX?api=...    login, ul_devinfo, add_downloadable_map, get_keys, buy_online_by_sc
-#   /WEBAPI/VALROVAN?api=  transaction, activate_by_sc
-#   /SC_Key_Service/SC_Key_Gen?device_id=&sc_id=&model=&check_sc=Y[&oneh=]
-#   /buy_online/diana.jsp?email=&device_id=&model=     a small HTML page
-#   anything else          the file DATA_DIR/<path>, e.g.
-#       /fixture/<tool_location>/System.ini, /fixture/<tool_location>/Config.ini  (tool server)
-#       /packagelst/<model>.pkg                                                  (package lists)
-#       /profiles/<model>.json                        (device profiles, also used by device_info)
-#       /maps/<model>.zip                             (map archives; Range: bytes=N- gives 206)
-#     In .json .ini .pkg .lst .txt .xml .html files the text {BASE} is replaced by
-#     http://127.0.0.1:PORT.
-#
-# Answers (as the parsers in Web.cs read them): hello "1"; login the account id, -51 unknown
-# e-mail, -52 wrong password; ul_devinfo "1" when sum == checkSum1013(uuid + device_id), else "0";
-# device_info the profile JSON, empty body for an unknown model; add_downloadable_map,
-# save_map_update_log, savelog, error_report "1" (and a records.log line); get_keys, fa_sc,
-# SC_Key_Gen a key XML with only '<ret_code ret_message="NAME">CODE</ret_code>' (get_keys: -1 when
-# sum is wrong, else -27 for order_no=in_warranty, -3 otherwise); buy_online_by_sc -5 (-205 with
-# ext_sc=y), activate_by_sc -5, transaction -3 (missing sc_id: -1); unknown api "-1".
-# Only plain http is served: the program's [SERVER] entries must start with "http://", since
-# Web.https() puts "https://" in front of a server name without a scheme.
+# Answers (as Web.cs parses them): hello "1"; login the account id, -51 unknown e-mail, -52 wrong
+# password; ul_devinfo "1" when sum == checkSum1013(uuid + device_id), else "0"; device_info the
+# profile JSON, "{}" for a model without one; get_quota, model_price, pkgserver, toolserver,
+# modeltool from the data; add_downloadable_map, save_map_update_log, savelog, error_report "1"
+# and a records.log line; get_keys, fa_sc, SC_Key_Gen a key XML with only a ret_code; buy_online_by_sc,
+# activate_by_sc, transaction a refusal code; unknown api "-1". Other paths are files of DATA_DIR,
+# with {BASE} in text files replaced by http://127.0.0.1:PORT.
 #
 # Data files (DATA_DIR):
 #   accounts.json     [{"email", "passwd", "id", "quota"}]      login, get_quota
 #   licence.json      refusal codes of the licence calls (negative numbers; no key is ever made)
-#   profiles/<model>.json, packagelst/<model>.pkg, fixture/<loc>/{System,Config}.ini
-#   maps/<model>.zip  made at start-up and on request from packagelst/<model>.pkg when missing, and
-#                     remade when the list changed, as long as the zip is one this stand-in made
-#                     (zip comment "webstub-generated"); a zip put there by hand is left alone.
-#   records.log       one JSON line appended per recorded call (ul_devinfo, add_downloadable_map,
-#                     save_map_update_log, savelog, error_report); env WEBSTUB_RECORD overrides
-#                     the path.
+#   profiles/<model>.json, packagelst/<model>.pkg, fixture/<tool_location>/{System,Config}.ini
+#   maps/<model>.zip  made from packagelst/<model>.pkg when that exists; other archives as put there
+#   records.log       one JSON line per recorded call; env WEBSTUB_RECORD overrides the path
 import hashlib
 import io
 import json
@@ -65,8 +38,7 @@ import zipfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote
 
-TEXT_SUFFIXES = {".json", ".ini", ".pkg", ".lst", ".txt", ".xml", ".html", ".htm", ".csv"}
-ZIP_MARK = b"webstub-generated"
+TEXT_SUFFIXES = {".json", ".ini", ".pkg", ".lst", ".txt", ".xml"}
 ZIP_TIME = (2024, 1, 1, 0, 0, 0)
 
 # PSERROR in 002_IxlaDex/src/UtilityTypes.cs: the server's error codes and their names.
@@ -121,10 +93,6 @@ def split_target(target):
     query = query.split("#", 1)[0]
     path = "/" + re.sub(r"/+", "/", unquote(path)).lstrip("/")
     return path, query
-
-
-def mask(text):
-    return re.sub(r"passwd=[^&\s]*", "passwd=***", text)
 
 
 class Stub:
@@ -214,8 +182,6 @@ class Stub:
     def record(self, service, api, method, params, answer):
         entry = {"time": time.strftime("%Y-%m-%d %H:%M:%S"), "service": service, "api": api,
                  "method": method, "params": params, "answer": answer}
-        if "passwd" in entry["params"]:
-            entry["params"] = dict(params, passwd="***")
         line = json.dumps(entry, ensure_ascii=False)
         with self.lock:
             with open(self.record_path, "a", encoding="utf-8") as f:
@@ -225,7 +191,6 @@ class Stub:
     def build_zip(self, model, pkg_bytes):
         buf = io.BytesIO()
         with zipfile.ZipFile(buf, "w", zipfile.ZIP_DEFLATED) as z:
-            z.comment = ZIP_MARK
             for name, data in (
                 ("Polnav6/package.lst", pkg_bytes),
                 ("Polnav6/Map/" + model + ".dat", ("demo map data of " + model + "\n").encode()),
@@ -237,30 +202,27 @@ class Stub:
         return buf.getvalue()
 
     def ensure_zip(self, model):
-        """Makes or remakes maps/<model>.zip from packagelst/<model>.pkg (see the header)."""
+        """Makes maps/<model>.zip from packagelst/<model>.pkg when missing or different."""
         if not self.safe_name(model):
             return
         pkg = os.path.join(self.data_dir, "packagelst", model + ".pkg")
         target = os.path.join(self.data_dir, "maps", model + ".zip")
         try:
             with open(pkg, "rb") as f:
-                pkg_bytes = f.read()
+                data = self.build_zip(model, f.read())
         except OSError:
             return
         with self.lock:
-            if os.path.exists(target):
-                try:
-                    with zipfile.ZipFile(target) as z:
-                        if z.comment != ZIP_MARK:
-                            return
-                        if z.read("Polnav6/package.lst") == pkg_bytes:
-                            return
-                except (OSError, zipfile.BadZipFile, KeyError):
-                    return
+            try:
+                with open(target, "rb") as f:
+                    if f.read() == data:
+                        return
+            except OSError:
+                pass
             os.makedirs(os.path.dirname(target), exist_ok=True)
             tmp = target + ".tmp%d" % os.getpid()
             with open(tmp, "wb") as f:
-                f.write(self.build_zip(model, pkg_bytes))
+                f.write(data)
             os.replace(tmp, target)
 
     def ensure_all_zips(self):
@@ -306,7 +268,7 @@ class Stub:
         if key == ("KAP6", "device_info"):
             body = self.profile_text(p.get("model", ""))
             if body is None:
-                return 200, text, ""
+                return 200, "application/json; charset=utf-8", "{}"
             return 200, "application/json; charset=utf-8", body
 
         if key in (("MTX", "add_downloadable_map"), ("KAP6", "save_map_update_log"),
@@ -390,20 +352,10 @@ class Handler(BaseHTTPRequestHandler):
 
     def log_line(self, status, length, extra=""):
         sys.stderr.write('webstub: %s "%s" %d %d%s\n' % (
-            self.client_address[0], mask(self.requestline), status, length, extra))
+            self.client_address[0], self.requestline, status, length, extra))
         sys.stderr.flush()
 
     def read_body(self):
-        if "chunked" in self.headers.get("Transfer-Encoding", "").lower():
-            data = b""
-            while True:
-                size = int(self.rfile.readline().split(b";")[0].strip() or b"0", 16)
-                if size == 0:
-                    while self.rfile.readline() not in (b"\r\n", b"\n", b""):
-                        pass
-                    return data
-                data += self.rfile.read(size)
-                self.rfile.readline()
         length = int(self.headers.get("Content-Length", "0") or 0)
         return self.rfile.read(length) if length > 0 else b""
 
@@ -417,7 +369,7 @@ class Handler(BaseHTTPRequestHandler):
             for name, value in headers:
                 self.send_header(name, value)
             self.end_headers()
-            if self.command != "HEAD" and body:
+            if body:
                 self.wfile.write(body)
             self.wfile.flush()
         except (BrokenPipeError, ConnectionResetError):
@@ -430,11 +382,6 @@ class Handler(BaseHTTPRequestHandler):
         self.handle_any()
 
     do_POST = do_GET
-    do_HEAD = do_GET
-
-    def do_CONNECT(self):
-        self.close_connection = True
-        self.send(501, "text/plain", "CONNECT not supported (plain http only)\n")
 
     def handle_any(self):
         stub = self.server.stub
@@ -455,11 +402,6 @@ class Handler(BaseHTTPRequestHandler):
         if low == "/sc_key_service/sc_key_gen":
             code = -1 if not params.get("sc_id") else stub.licence_code("sc_key_gen")
             return self.send(200, "text/xml; charset=utf-8", stub.key_xml(code))
-        if low == "/buy_online/diana.jsp":
-            html = ("<html><body><h1>Buy online (stand-in)</h1><p>email=%s device_id=%s model=%s"
-                    "</p><p>Nothing is sold here.</p></body></html>\n" % tuple(
-                        re.sub(r"[<>&\"]", "", params.get(k, "")) for k in ("email", "device_id", "model")))
-            return self.send(200, "text/html; charset=utf-8", html)
         return self.serve_file(path)
 
     def serve_file(self, path):
@@ -476,55 +418,17 @@ class Handler(BaseHTTPRequestHandler):
         if suffix in TEXT_SUFFIXES:
             data = data.replace(b"{BASE}", stub.base.encode())
         ctype = {".json": "application/json", ".zip": "application/zip", ".xml": "text/xml",
-                 ".html": "text/html", ".htm": "text/html", ".rar": "application/x-rar-compressed"
-                 }.get(suffix, "text/plain" if suffix in TEXT_SUFFIXES else "application/octet-stream")
-        size = len(data)
+                 ".rar": "application/x-rar-compressed"}.get(suffix, "text/plain" if suffix in TEXT_SUFFIXES else "application/octet-stream")
         headers = [("Accept-Ranges", "bytes")]
-        rng = self.headers.get("Range")
-        if rng:
-            extra = " [Range: %s]" % rng
-            m = re.fullmatch(r"\s*bytes\s*=\s*(\d*)\s*-\s*(\d*)\s*", rng)
-            if m and (m.group(1) or m.group(2)):
-                if m.group(1):
-                    start = int(m.group(1))
-                    end = min(int(m.group(2)), size - 1) if m.group(2) else size - 1
-                    bad = start >= size or (m.group(2) and int(m.group(2)) < start)
-                else:
-                    start, end = max(0, size - int(m.group(2))), size - 1
-                    bad = size == 0 or int(m.group(2)) == 0
-                if bad:
-                    return self.send(416, "text/plain", b"",
-                                     headers + [("Content-Range", "bytes */%d" % size)], extra)
-                return self.send(206, ctype, data[start:end + 1],
-                                 headers + [("Content-Range", "bytes %d-%d/%d" % (start, end, size))], extra)
-            # A form not understood (e.g. several ranges): the whole file, as Range allows.
-            return self.send(200, ctype, data, headers, extra)
+        m = re.fullmatch(r"bytes=(\d+)-", self.headers.get("Range", ""))
+        if m:
+            start = int(m.group(1))
+            headers.append(("Content-Range", "bytes %d-%d/%d" % (start, len(data) - 1, len(data))))
+            return self.send(206, ctype, data[start:], headers, " [%s]" % m.group(0))
         return self.send(200, ctype, data, headers)
 
 
-def follow_pyenv_parent():
-    """Started through a pyenv shim, this process is a child of pyenv's bash, so the pid a caller
-    gets from "python3 webstub.py &" is that bash's. Asking Linux for SIGTERM when the parent dies
-    makes "kill $!" stop the stand-in too (cleanly, through the handler above)."""
-    if "PYENV_DIR" not in os.environ or not sys.platform.startswith("linux"):
-        return
-    try:
-        import ctypes
-        parent = os.getppid()
-        ctypes.CDLL(None, use_errno=True).prctl(1, int(signal.SIGTERM), 0, 0, 0)  # PR_SET_PDEATHSIG
-        if os.getppid() != parent:
-            os.kill(os.getpid(), signal.SIGTERM)
-    except Exception:
-        pass
-
-
 def main(argv):
-    if len(argv) >= 2 and argv[1] == "--sum":
-        if len(argv) != 4:
-            sys.stderr.write("usage: webstub.py --sum UUID DEVICE_ID\n")
-            return 2
-        print(check_sum_1013(argv[2] + argv[3]))
-        return 0
     if len(argv) < 2 or not argv[1].isdigit():
         sys.stderr.write("usage: webstub.py PORT [DATA_DIR]\n")
         return 2
@@ -546,7 +450,6 @@ def main(argv):
 
     signal.signal(signal.SIGTERM, stop)
     signal.signal(signal.SIGINT, stop)
-    follow_pyenv_parent()
     pidfile = os.environ.get("WEBSTUB_PIDFILE")
     if pidfile:
         with open(pidfile, "w") as f:

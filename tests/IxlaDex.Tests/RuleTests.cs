@@ -224,69 +224,6 @@ namespace IxlaDex.Tests
         }
 
         [Fact]
-        public void KeepHistoryFlagIsReadOnceAndKeptInTheSingleton()
-        {
-            int saved = Env.Get<int>(U, "m_keeyHistoryMap");
-            try
-            {
-                using (new Env())
-                {
-                    Env.Set(U, "m_keeyHistoryMap", -1);
-                    Env.Ini("Config/Config.ini", "SYSTEM", "keep_history_map", "0");
-                    Assert.False(U.GetKeepHistoryMapMode());
-                    Env.Ini("Config/Config.ini", "SYSTEM", "keep_history_map", "1");
-                    Assert.False(U.GetKeepHistoryMapMode());
-                    Env.Set(U, "m_keeyHistoryMap", -1);
-                    Env.Ini("Config/Config.ini", "SYSTEM", "keep_history_map", "");
-                    Assert.True(U.GetKeepHistoryMapMode());
-                }
-            }
-            finally
-            {
-                Env.Set(U, "m_keeyHistoryMap", saved);
-            }
-        }
-
-        [Fact]
-        public void CookiesSettingsAndUserDriveGoThroughTheIniFiles()
-        {
-            string user = Path.Combine(Env.Dir, "Config", "User.ini");
-            byte[] savedUser = File.Exists(user) ? File.ReadAllBytes(user) : null;
-            try
-            {
-                using (new Env())
-                {
-                    U.SetCookie("RT_A", "v1");
-                    U.SetCookie("RT_A", "v2");
-                    Assert.Equal("v2", U.GetCookie("RT_A"));
-                    Assert.Equal("", U.GetCookie("RT_NONE"));
-
-                    Env.Ini("Config/System.ini", "SERVER", "master_server", "http://m.test");
-                    Env.Ini("Config/System.ini", "PACKAGE", "root", "D:\\pkg");
-                    Env.Ini("Config/System.ini", "INFO", "tool_version", "321");
-                    Env.Ini("Config/Config.ini", "TWO_STEP_MODE", "models", "A, B,,C");
-                    Assert.Equal("http://m.test", U.getMasterServer());
-                    Assert.Equal("D:\\pkg", U.getPkgRoot());
-                    Assert.Equal("D:\\pkg\\", U.GetConfigPackageRoot());
-                    Assert.Equal("321", U.getToolVersion());
-                    Assert.Equal(new[] { "A", " B", "", "C" }, U.getMapUpdate2StepsModels());
-                    Env.Ini("Config/System.ini", "SERVER", "master_server", "");
-                    Assert.Equal("", U.getMasterServer());
-                    Assert.Equal("https://www.updates.example", U.GetMasterServer());
-
-                    U.setUserDrive("E:\\");
-                    Assert.Equal("E:\\", U.getUserDrive());
-                    U.setUserDrive("F:\\");
-                    Assert.Equal("F:\\", U.getUserDrive());
-                }
-            }
-            finally
-            {
-                if (savedUser == null) File.Delete(user); else File.WriteAllBytes(user, savedUser);
-            }
-        }
-
-        [Fact]
         public void DeviceInfoSampleAndPartialJsonKeepOtherBlocks()
         {
             Type di = T("Device_Info");

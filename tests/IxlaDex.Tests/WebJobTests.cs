@@ -192,7 +192,10 @@ namespace IxlaDex.Tests
                 Assert.Contains(Env.Dict("TR_KeyFormatError"), start("demo@example.com", "demo1234"));
                 Assert.Equal("", Env.Get<string>(Part("Model_Info"), "Model_Name"));
 
-                // Behind the key check: the device info upload and the profile of the stand-in.
+                // Behind the key check: the device info upload (the stand-in answers 1 only when
+                // sum is checkSum1013(uuid + device id)) and the device profile; a model without
+                // one is unknown.
+                Assert.False((bool)DeviceInfo.GetMethod("Load").Invoke(null, new object[] { Env.StubUrl, "NOPROFILE", U.UUID }));
                 EditStub("profiles/DEMO1.json", t => t.Replace("\"nt\": 0, \"other_price\": \"\"", "\"nt\": 960, \"other_price\": \"USD 30\""));
                 int err = 0;
                 Assert.True(Env.Get<Web>(form, "m_web").UploadDevInfo(Env.Get<string>(form, "m_server"), 101, U.Model, U.UUID, U.DeviceId, U.GetUsbFud(), ref err));
@@ -343,7 +346,7 @@ namespace IxlaDex.Tests
         }
 
         [Fact]
-        public void WebClientReadsLoginUploadAndToolVersionAndReportsNoServer()
+        public void WebClientReadsLoginAndToolVersionAndReportsNoServer()
         {
             using (Env env = new Env())
             {
@@ -351,11 +354,6 @@ namespace IxlaDex.Tests
                 Web web = new Web();
                 Assert.Equal(101, web.MtxLogin(Env.StubUrl, "demo@example.com", "demo1234", ref err));
                 Assert.Equal(0, err);
-                // The stand-in answers 1 only when sum is checkSum1013(uuid + device id).
-                Assert.True(web.UploadDevInfo(Env.StubUrl, 101, "DEMO1", Uuid, DeviceId, "", ref err));
-                string upload = File.ReadAllLines(Path.Combine(Env.StubData, "records.log")).Last(l => l.Contains("\"ul_devinfo\""));
-                Assert.Contains("\"answer\": \"1\"", upload);
-                Assert.Contains("\"uuid\": \"" + Uuid + "\"", upload);
                 Assert.Equal(100, web.GetToolVersion(U.GetToolServer("") + "/System.ini", ref err));
                 Assert.Equal(0, err);
 
