@@ -637,6 +637,7 @@ namespace IxlaDex
             string src = Utility.Instance.GetConfigPackageRoot() + Utility.Instance.Model;
             if (Utility.Instance.Removable == true)
             {//Removable+root=Polnav6
+                m_sd.newBackup();
                 backupSD();
                 String src_Mypackage_lst_file = Utility.Instance.ExtDrive + "\\" + Utility.Instance.JaltevelHeader + "\\package.lst.bk";
                 String packageLst = Utility.Instance.ExtDrive + "\\" + Utility.Instance.JaltevelHeader + "\\package.lst";

@@ -991,6 +991,7 @@ namespace IxlaDex
                 {
                     m_downloadMapUri = map.map_file;
                     m_map = map;
+                    Utility.Instance.Model = m_map.model;   // the picked map's model is the selected model
                     startDownloadMap(m_downloadMapUri, m_map.model);
                     break;
                 }

@@ -66,8 +66,8 @@ namespace IxlaDex
         }
 
         /// <summary>
-        /// The card's backup folder: named from the device id and the time it is first asked for,
-        /// the same until another card is found.
+        /// The backup folder of this update: named from the device id and the time it is first
+        /// asked for, the same until newBackup is called or another card is found.
         /// </summary>
         public string getBackupPath()
         {
@@ -78,6 +78,14 @@ namespace IxlaDex
                 m_backupPath = Utility.Instance.GetConfigSdBackupPath() + getDeviceId() + "_" + DateTime.Now.ToString("yyyyMMddHHmmss");
             }
             return m_backupPath;
+        }
+
+        /// <summary>
+        /// Begins the backup of another update: the next getBackupPath names a new folder.
+        /// </summary>
+        public void newBackup()
+        {
+            m_backupCard = null;
         }
     }
 

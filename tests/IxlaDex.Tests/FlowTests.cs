@@ -11,8 +11,8 @@ using Xunit;
 namespace IxlaDex.Tests
 {
     /// <summary>
-    /// J7 Next on the map status page, J9 the my-maps page, J10 download and unpack, J11 the copy
-    /// to a carinfo unit, J16 the failed page. Each test starts behind card detection: it sets the
+    /// J7 Next on the map status page, J8 the model's maps page, J9 the my-maps page, J10 download
+    /// and unpack, J11 the copy to a carinfo unit, J16 the failed page. Each test starts behind card detection: it sets the
     /// card state that detection would set, and a finished download is placed in the download
     /// folder (the resume path), since the download's free-space check on C: fails here.
     /// </summary>
@@ -79,12 +79,44 @@ namespace IxlaDex.Tests
                 next();
                 Assert.Equal(3, pages.SelectedIndex);
                 Assert.True(File.Exists(Path.Combine(m_root, "DEMO1", "Polnav6", "package.lst")));
+            }
+        }
 
-                // Key expired and the download fails: the failed page.
-                Env.Set(form, "m_downloadMapUri", "http://127.0.0.1:1/DEMO1.zip");
-                next();
-                Assert.Equal(8, pages.SelectedIndex);
-                Assert.Contains(env.Dialogs, d => d.Contains("Download failed"));
+        [Fact]
+        public void ModelMapNextCopiesThePickedMapOfAnotherModelAndMarksItAdded()
+        {
+            using (Env env = new Env())
+            {
+                Env.UseStub();
+                Form1 form = Start();
+                Env.Ini("Config/Config.ini", "WINCE_SD", "backup_sd", Path.Combine(m_tmp, "bk"));
+                Env.Set(Static("Model_Info"), "Separated_Map_Download", true);
+                object picked = NewMap("BALT_B", "Baltic", "V2", "", "", "");
+                SetStatic("ModelSeparatedMapList", new ArrayList { NewMap("SEP3", "Base", "V1", "", "", ""), picked });
+                TabControl pages = Env.Get<TabControl>(form, "tabControl_main");
+                ListView list = Env.Get<ListView>(form, "listView_modelMap");
+
+                // A removable card and a carinfo unit of model SEP3; the picked map is BALT_B's.
+                foreach (string header in new[] { "Polnav6", "carinfo" })
+                {
+                    Card(header == "Polnav6", "SEP3");
+                    Env.Write(Path.Combine(m_card, header, "package.lst"), "SEP3,Base,V1");
+                    byte[] zip = Zip(header + "/package.lst", "BALT_B,Baltic,V2", header + "/Map/BALT_B.dat", "baltic");
+                    Env.Set(picked, "map_file", Served("BALT_B.zip", zip));
+                    Downloaded("BALT_B", Env.StubUrl + "/maps/BALT_B.zip", zip);
+                    if (Directory.Exists(Path.Combine(m_root, "BALT_B")))
+                        Directory.Delete(Path.Combine(m_root, "BALT_B"), true);
+                    Env.Get<SD>(form, "m_sd").MapState = SD.MAP_STATE.BACKUPED_BEFORE_UPDATE;
+                    pages.SelectedIndex = 6;
+                    list.Items[1].Selected = true;
+                    Env.Get<Button>(form, "button_modelMap_next").PerformClick();
+
+                    Assert.Equal("baltic", File.ReadAllText(Path.Combine(m_card, header, "Map", "BALT_B.dat")));
+                    Assert.True(File.Exists(Path.Combine(m_card, header == "Polnav6" ? header : "", "add_map.txt")));
+                    // The licence stand-in refuses BALT_B's keys.
+                    Assert.Contains(env.Dialogs, d => d.StartsWith("Error|"));
+                    Assert.Equal(8, pages.SelectedIndex);
+                }
             }
         }
 

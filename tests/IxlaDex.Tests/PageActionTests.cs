@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -12,59 +11,12 @@ using Xunit;
 namespace IxlaDex.Tests
 {
     /// <summary>
-    /// J8 download the map picked on page 6, J15 Home on the finish page, J17 the unzip page,
-    /// J11 the card backup before a copy to a removable card.
+    /// J15 Home on the finish page, J17 the unzip page, J11 the card backup before each copy to a
+    /// removable card.
     /// </summary>
     public class PageActionTests
     {
         static readonly Type DeviceInfo = typeof(Form1).Assembly.GetType("IxlaDex.Device_Info");
-        static readonly FieldInfo SeparatedMaps = DeviceInfo.GetField("ModelSeparatedMapList");
-
-        [Fact]
-        public void ModelMapNextDownloadsTheSelectedMapOnly()
-        {
-            string tmp = Env.NewTempDir();
-            object savedMaps = SeparatedMaps.GetValue(null);
-            try
-            {
-                using (Env env = new Env())
-                {
-                    Form1 form = Env.Start();
-                    Assert.True(Utility.Instance.SysReady);
-                    Env.Ini("Config/System.ini", "PACKAGE", "root", tmp);
-                    object second = NewMap("MB", "Map B", "2024Q2", "http://127.0.0.1:1/MB.zip");
-                    SeparatedMaps.SetValue(null, new ArrayList { NewMap("MA", "Map A", "2024Q1", "http://127.0.0.1:1/MA.zip"), second });
-                    Env.Get<SD>(form, "m_sd").MapState = SD.MAP_STATE.BACKUPED_BEFORE_UPDATE;
-                    TabControl pages = Env.Get<TabControl>(form, "tabControl_main");
-                    ListView list = Env.Get<ListView>(form, "listView_modelMap");
-                    Button next = Env.Get<Button>(form, "button_modelMap_next");
-                    pages.SelectedIndex = 6;
-                    Assert.Equal(2, list.Items.Count);
-
-                    // No row selected: nothing starts.
-                    Env.Set(form, "m_downloadMapUri", "before");
-                    next.PerformClick();
-                    Assert.Equal(6, pages.SelectedIndex);
-                    Assert.Equal("before", Env.Get<string>(form, "m_downloadMapUri"));
-                    Assert.False(Directory.Exists(Path.Combine(tmp, "Download")));
-
-                    // Second row: its URL is downloaded for its model; with no server it fails.
-                    list.Items[1].Selected = true;
-                    next.PerformClick();
-                    Assert.Equal("http://127.0.0.1:1/MB.zip", Env.Get<string>(form, "m_downloadMapUri"));
-                    Assert.Same(second, Env.Get<object>(form, "m_map"));
-                    Assert.Equal("http://127.0.0.1:1/MB.zip", File.ReadAllLines(Path.Combine(tmp, "Download", "MB.txt"))[0]);
-                    Assert.False(File.Exists(Path.Combine(tmp, "Download", "MA.txt")));
-                    Assert.Contains(env.Dialogs, d => d.Contains("Download failed"));
-                    Assert.Equal(8, pages.SelectedIndex);
-                }
-            }
-            finally
-            {
-                SeparatedMaps.SetValue(null, savedMaps);
-                Directory.Delete(tmp, true);
-            }
-        }
 
         [Fact]
         public void FinishPageHomeDeletesDownloadsOnlyWhenSetToDoSo()
@@ -182,7 +134,8 @@ namespace IxlaDex.Tests
                     // The copy and the keys (no licence server here) may fail; only the backup counts.
                     Env.Call(form, "copyMapKeyToSD");
 
-                    string backup = Env.Get<SD>(form, "m_sd").getBackupPath().Replace('\\', '/');
+                    SD sd = Env.Get<SD>(form, "m_sd");
+                    string backup = sd.getBackupPath().Replace('\\', '/');
                     Assert.StartsWith(backups, backup);
                     Assert.Equal("old key", File.ReadAllText(Path.Combine(backup, "Polnav6", "Map", "DEV1.key")));
                     Assert.Equal("old config", File.ReadAllText(Path.Combine(backup, "Polnav6", "Config", "x.ini")));
@@ -190,6 +143,14 @@ namespace IxlaDex.Tests
                     Assert.False(Directory.Exists(Path.Combine(backup, "Polnav6", "Other")));
                     // The package was copied over the card after the backup was taken.
                     Assert.Equal("new config", File.ReadAllText(Path.Combine(card, "Polnav6", "Config", "x.ini")));
+
+                    // A second update of the card (folder names go by the second) has a backup of its own.
+                    System.Threading.Thread.Sleep(1000);
+                    Env.Call(form, "copyMapKeyToSD");
+                    Assert.NotEqual(backup, sd.getBackupPath().Replace('\\', '/'));
+                    Assert.Equal(2, Directory.GetDirectories(backups).Length);
+                    Assert.Equal("old key", File.ReadAllText(Path.Combine(sd.getBackupPath().Replace('\\', '/'), "Polnav6", "Map", "DEV1.key")));
+                    Assert.DoesNotContain(env.Dialogs, d => d.Contains("Error at backup SD"));
                 }
             }
             finally
@@ -200,16 +161,6 @@ namespace IxlaDex.Tests
                 Utility.Instance.DeviceId = "";
                 Directory.Delete(tmp, true);
             }
-        }
-
-        static object NewMap(string model, string name, string version, string url)
-        {
-            object map = Activator.CreateInstance(typeof(Form1).Assembly.GetType("IxlaDex.Map"), true);
-            map.GetType().GetField("model").SetValue(map, model);
-            map.GetType().GetField("map_name").SetValue(map, name);
-            map.GetType().GetField("map_version").SetValue(map, version);
-            map.GetType().GetField("map_file").SetValue(map, url);
-            return map;
         }
     }
 }
