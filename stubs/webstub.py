@@ -85,12 +85,10 @@ def parse_params(text):
 
 def split_target(target):
     """Request target -> (path, query). Drops scheme and host of an absolute URL (proxy form)."""
-    m = re.match(r"^[A-Za-z][A-Za-z0-9+.-]*://[^/?#]*", target)
+    m = re.match(r"^http://[^/?]*", target)
     if m:
         target = target[m.end():]
     path, _, query = target.partition("?")
-    path = path.split("#", 1)[0]
-    query = query.split("#", 1)[0]
     path = "/" + re.sub(r"/+", "/", unquote(path)).lstrip("/")
     return path, query
 
@@ -103,12 +101,6 @@ class Stub:
         self.record_path = os.environ.get("WEBSTUB_RECORD") or os.path.join(self.data_dir, "records.log")
 
     # ---- data -------------------------------------------------------------------------------
-    def path_in_data(self, rel):
-        full = os.path.realpath(os.path.join(self.data_dir, rel.lstrip("/")))
-        if full != self.data_dir and not full.startswith(self.data_dir + os.sep):
-            return None
-        return full
-
     def read_json(self, rel, default):
         try:
             with open(os.path.join(self.data_dir, rel), "r", encoding="utf-8") as f:
@@ -124,8 +116,7 @@ class Stub:
             return None
 
     def accounts(self):
-        data = self.read_json("accounts.json", [])
-        return data if isinstance(data, list) else []
+        return self.read_json("accounts.json", [])
 
     def licence_code(self, name):
         conf = self.read_json("licence.json", {})
@@ -135,13 +126,7 @@ class Stub:
                 return value
         return LICENCE_DEFAULTS[name]
 
-    @staticmethod
-    def safe_name(name):
-        return bool(re.fullmatch(r"[A-Za-z0-9_][A-Za-z0-9._-]*", name or ""))
-
     def profile_text(self, model):
-        if not self.safe_name(model):
-            return None
         text = self.read_text(os.path.join("profiles", model + ".json"))
         if text is None:
             return None
@@ -203,8 +188,6 @@ class Stub:
 
     def ensure_zip(self, model):
         """Makes maps/<model>.zip from packagelst/<model>.pkg when missing or different."""
-        if not self.safe_name(model):
-            return
         pkg = os.path.join(self.data_dir, "packagelst", model + ".pkg")
         target = os.path.join(self.data_dir, "maps", model + ".zip")
         try:
@@ -409,8 +392,8 @@ class Handler(BaseHTTPRequestHandler):
         m = re.fullmatch(r"/maps/([^/]+)\.zip", path)
         if m:
             stub.ensure_zip(m.group(1))
-        full = stub.path_in_data(path)
-        if full is None or not os.path.isfile(full):
+        full = os.path.join(stub.data_dir, path.lstrip("/"))
+        if not os.path.isfile(full):
             return self.send(404, "text/plain", "not found: %s\n" % path)
         with open(full, "rb") as f:
             data = f.read()
