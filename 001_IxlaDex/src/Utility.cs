@@ -368,9 +368,10 @@ namespace IxlaDex
         public string getMapCodesFromPkg(string packageLst)
         {
             string mapCodes = "";
+            StreamReader fPkgList = null;
             try
             {
-                StreamReader fPkgList = new StreamReader(packageLst);
+                fPkgList = new StreamReader(packageLst);
                 int index = 1;
                 while (!fPkgList.EndOfStream)
                 {
@@ -385,7 +386,10 @@ namespace IxlaDex
                 fPkgList.Close();
             }
             catch (Exception)
-            { }
+            {
+                if (fPkgList != null)
+                    fPkgList.Close();
+            }
             return mapCodes;
         }
 
@@ -409,7 +413,10 @@ namespace IxlaDex
                 fPkgList.Close();
             }
             catch (Exception)
-            { }
+            {
+                // Without the package list no '@' line could be kept: the key file stays as it is.
+                return false;
+            }
 
             List<string> srcKeyLines = new List<string>();
 
@@ -425,7 +432,7 @@ namespace IxlaDex
             }
             catch (Exception)
             {
-                result = false;
+                return false;
             }
 
             try
@@ -519,7 +526,7 @@ namespace IxlaDex
             }
             catch (Exception)
             { }
-            return sdMapCodes.Equals(webMapCodes);
+            return string.Equals(sdMapCodes, webMapCodes);
         }
     }
 }

@@ -974,6 +974,7 @@ namespace IxlaDex
             }
             catch (Exception)
             {
+                return false;
             }
             List<string> key = new List<string>();
             try
@@ -988,7 +989,7 @@ namespace IxlaDex
             }
             catch (Exception)
             {
-                ret = false;
+                return false;
             }
             try
             {//新的kay是遞減修改的
@@ -1058,7 +1059,7 @@ namespace IxlaDex
             {
             }
 
-            return sdver.Equals(webpk);
+            return string.Equals(sdver, webpk);
         }
         #endregion
 

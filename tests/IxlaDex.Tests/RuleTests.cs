@@ -100,6 +100,9 @@ namespace IxlaDex.Tests
                 Assert.True(reduce(key, pkg));
                 Assert.Equal(new[] { "Model.F150+m", "N@1H+k1", "@X+k3" }, File.ReadAllLines(key));
                 Assert.False(reduce(Path.Combine(m_tmp, "missing.key"), pkg));
+                // Without the package list the key file stays whole.
+                Assert.False(reduce(key, Path.Combine(m_tmp, "missing.lst")));
+                Assert.Equal(new[] { "Model.F150+m", "N@1H+k1", "@X+k3" }, File.ReadAllLines(key));
             }
 
             string dest = F("d.key", "A+1", "B+2");
@@ -130,6 +133,7 @@ namespace IxlaDex.Tests
                 {
                     Assert.True(same(sd, F("w1.lst", "F150,EU,V1", "M9+z")));
                     Assert.False(same(sd, F("w2.lst", "F150,EU,V2", "M1+a")));
+                    Assert.False(same(F("empty.lst"), sd));
                 }
             }
         }
