@@ -230,6 +230,7 @@ namespace IxlaDex
             try
             {
                 Directory.Delete(src, true);
+                bResult = true;
             }
             catch (Exception ex3)
             {

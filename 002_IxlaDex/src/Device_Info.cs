@@ -26,7 +26,7 @@ namespace IxlaDex
 
     /// <summary>
     /// Static holder for the most recently loaded device profile. It is shared by the whole program
-    /// and overwritten field by field on each Load.
+    /// and starts empty on each Load.
     /// </summary>
     internal class Device_Info
     {
@@ -87,11 +87,14 @@ namespace IxlaDex
         }
 
         /// <summary>
-        /// Returns true when a model name is known after loading, whether it came from this call or
-        /// an earlier one.
+        /// Returns true when this call's profile names a model.
         /// </summary>
         public static bool Load(string server, string model, string uuid)
         {
+            Model_Info = new T_model_info();
+            Warranty = new T_warranty();
+            Price = new T_price();
+
             if (FreeMapList == null)
                 FreeMapList = new ArrayList();
             FreeMapList.Clear();
@@ -115,17 +118,15 @@ namespace IxlaDex
                 Web web = new Web();
                 int code = 0;
                 string json = web.QueryDeviceInfo(server, model, uuid, ref code);
-                // A negative code skips parsing entirely. The lists then stay empty and the other
-                // static fields keep their earlier values.
+                // A negative code skips parsing entirely, so the profile stays empty.
                 if (code >= 0)
                 {
                     parse(json);
                 }
             }
 
-            // Only the three lists are cleared on each Load. Model_Info, Warranty and Price keep
-            // earlier values when a key is absent or the fetch fails, so a name from a previous
-            // Load still makes this true.
+            // A key that is absent, or a failed fetch, leaves its field empty, so a name from a
+            // previous Load never makes this true.
             return(Model_Info.Model_Name.Length > 0);
         }
         static bool parse(string data)

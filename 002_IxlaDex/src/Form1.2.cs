@@ -37,7 +37,7 @@ namespace IxlaDex
                 {
                     using (StreamReader sr = new StreamReader(configFile))
                     {
-                        l1 = sr.ReadLine();
+                        l1 = sr.ReadLine() ?? "";
                     }
                 }
                 catch (Exception ex)

@@ -187,7 +187,11 @@ namespace IxlaDex
                     this.BeginInvoke(act0);
                     break;
                 default:
-                    new MsgDialog("Unknow Error Code", "activationWarrantyThreadFunc(), error code: " + h, 1) { Owner = this }.ShowDialog();
+                    Action act2 = () =>
+                    {
+                        new MsgDialog("Unknow Error Code", "activationWarrantyThreadFunc(), error code: " + h, 1) { Owner = this }.ShowDialog();
+                    };
+                    this.BeginInvoke(act2);
                     return;
             }
             if (enableButtonNext == true)
@@ -457,10 +461,10 @@ namespace IxlaDex
                 }
                 else
                 {
+                    ans = false;
                     Action act0 = () =>
                     {
                         new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), 0) { Owner = this }.ShowDialog();
-                        ans = false;
                     };
                     try
                     {

@@ -1054,7 +1054,7 @@ namespace IxlaDex
         //We continue to support an unpublished feature of Shift+Tab, we use it for debugging.
         private void Form1_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == (Keys.Shift | Keys.Tab))
+            if (e.KeyData == (Keys.Shift | Keys.Tab))
             {
                 MessageBox.Show("shift + tab pressed");
             }
@@ -1081,12 +1081,16 @@ namespace IxlaDex
             // A missing image file leaves the current tab picture unchanged.
             if (File.Exists(imgge_path))
             {
+                if (pb_myMapTab2.Image != null)
+                    pb_myMapTab2.Image.Dispose();
                 pb_myMapTab2.Image = System.Drawing.Image.FromFile(imgge_path);
             }
 
             imgge_path = Application.StartupPath + "\\Images\\tab_no_selected.png";
             if (File.Exists(imgge_path))
             {
+                if (pb_myMapTab1.Image != null)
+                    pb_myMapTab1.Image.Dispose();
                 pb_myMapTab1.Image = System.Drawing.Image.FromFile(imgge_path);
             }
             
@@ -1110,12 +1114,16 @@ namespace IxlaDex
             string imgge_path = Application.StartupPath + "\\Images\\tab_left_selected.png";
             if (File.Exists(imgge_path))
             {
+                if (pb_myMapTab1.Image != null)
+                    pb_myMapTab1.Image.Dispose();
                 pb_myMapTab1.Image = System.Drawing.Image.FromFile(imgge_path);
             }
 
             imgge_path = Application.StartupPath + "\\Images\\tab_no_selected.png";
             if (File.Exists(imgge_path))
             {
+                if (pb_myMapTab2.Image != null)
+                    pb_myMapTab2.Image.Dispose();
                 pb_myMapTab2.Image = System.Drawing.Image.FromFile(imgge_path);
             }
 

@@ -955,8 +955,8 @@ namespace IxlaDex
 								}
 
 								// Uses != rather than >, so a server version lower than the local
-								// one also triggers an update.
-								ret = (this.m_version != serverVersion);
+								// one also triggers an update; a failed read triggers none.
+								ret = (m_errorNo >= 0 && this.m_version != serverVersion);
 
 						}
 

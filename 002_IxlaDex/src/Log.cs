@@ -28,7 +28,9 @@ namespace IxlaDex
             {
                 lock (m_threadLock)
                 {
-                    m_singletonLog = new Log();
+                    // Another thread may have built it while this one waited.
+                    if (m_singletonLog != null)
+                        return m_singletonLog;
                     try
                     {
                         m_logDirPath = Application.StartupPath + "\\Log";
@@ -48,6 +50,8 @@ namespace IxlaDex
                     {
                         MessageBox.Show("Log() --> " + ex.ToString());
                     }
+                    // Published only once its file name is set.
+                    m_singletonLog = new Log();
                 }
             }
             return m_singletonLog;
@@ -100,10 +104,6 @@ namespace IxlaDex
             {
                 String sLog = "";
 
-                FileStream fs = new FileStream(m_logFileName, FileMode.Append, FileAccess.Write);
-                // UTF-16 text in the same file for every entry.
-                StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.Unicode);
-
                 if (Log_Status.Info == status)
                 {
                     sLog = "[ " + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + " _ 系統訊息 ] : ";
@@ -118,10 +118,13 @@ namespace IxlaDex
                     sLog = "[ " + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + " _ **DBG** ] : ";
                 }
 
-                sw.WriteLine(sLog + content);
-
-                sw.Close();
-                fs.Close();
+                // UTF-16 text in the same file for every entry; the file is closed even when the
+                // write fails.
+                using (FileStream fs = new FileStream(m_logFileName, FileMode.Append, FileAccess.Write))
+                using (StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.Unicode))
+                {
+                    sw.WriteLine(sLog + content);
+                }
             }
             catch (Exception)
             {

@@ -473,11 +473,16 @@ namespace IxlaDex
                 freadSize = dataStream.Read(buffer, 0, buffer.Length);
                 m_downloadedLength += freadSize;
 
-                // Free space is measured on drive C:. A chunk is written only while the running
-                // total is within it. Reading continues to the end of the stream either way.
-                System.IO.DriveInfo di1 = new System.IO.DriveInfo("C:\\");                
+                // Free space is measured on the drive of the download folder. A chunk that does
+                // not fit ends the download as a failure, and the archive is not replaced.
+                System.IO.DriveInfo di1 = new System.IO.DriveInfo(m_downloadPath);
                 double ffree =  di1.AvailableFreeSpace;
-                if (m_downloadedLength <= ffree && freadSize > 0)
+                if (freadSize > ffree)
+                {
+                    webWriter.Close();
+                    throw new System.IO.IOException("Not enough free space in " + m_downloadPath);
+                }
+                if (freadSize > 0)
                 {
                     webWriter.Write(buffer, 0, freadSize);
                 }
@@ -638,6 +643,12 @@ namespace IxlaDex
                     // rather than written over them.
                     m_webWriter.Seek(downloadedLength, System.IO.SeekOrigin.Begin);
                     m_response = (HttpWebResponse)request.GetResponse();
+                    // A server that ignores the range sends the whole file again: start over.
+                    if (m_response.StatusCode != HttpStatusCode.PartialContent)
+                    {
+                        downloadedLength = 0;
+                        m_webWriter.SetLength(0);
+                    }
                 }
 
                 m_downloadedLength = downloadedLength;
@@ -649,12 +660,16 @@ namespace IxlaDex
                     freadSize = m_webReader.Read(buffer, 0, buffer.Length);
                     m_downloadedLength += freadSize;
 
-                    // Free space is measured on drive C:. A chunk is written only while the
-                    // running total is within it. Reading continues to the end of the stream
-                    // either way.
-                    System.IO.DriveInfo di1 = new System.IO.DriveInfo("C:\\");   
+                    // Free space is measured on the drive of the download folder. A chunk that
+                    // does not fit ends the download as a failure; the temp file is kept for a
+                    // later resume.
+                    System.IO.DriveInfo di1 = new System.IO.DriveInfo(m_downloadPath);
                     double fVolumeSize = di1.AvailableFreeSpace;
-                    if (m_downloadedLength <= fVolumeSize && freadSize > 0)
+                    if (freadSize > fVolumeSize)
+                    {
+                        throw new System.IO.IOException("Not enough free space in " + m_downloadPath);
+                    }
+                    if (freadSize > 0)
                     {
                         m_webWriter.Write(buffer, 0, freadSize);
                     }
@@ -1101,7 +1116,7 @@ namespace IxlaDex
             m_accountId = 0;            
             // The password travels in the query string. getWeb's logUri masks it in the log, and
             // the log line below records only the email.
-            string uri = https(server) + "/WEBAPI/MTX?api=login&email=" + email + "&passwd=" + passwd;
+            string uri = https(server) + "/WEBAPI/MTX?api=login&email=" + Uri.EscapeDataString(email) + "&passwd=" + Uri.EscapeDataString(passwd);
 
             getWeb(uri, "GET", this.parseMtxLogin, ref errorNo);
 

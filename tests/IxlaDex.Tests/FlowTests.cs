@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using Ionic.Zip;
@@ -13,8 +15,8 @@ namespace IxlaDex.Tests
     /// <summary>
     /// J7 Next on the map status page, J8 the model's maps page, J9 the my-maps page, J10 download
     /// and unpack, J11 the copy to a carinfo unit, J16 the failed page. Each test starts behind card detection: it sets the
-    /// card state that detection would set, and a finished download is placed in the download
-    /// folder (the resume path), since the download's free-space check on C: fails here.
+    /// card state that detection would set; most place a finished download in the download
+    /// folder (the resume path).
     /// </summary>
     public class FlowTests : IDisposable
     {
@@ -233,6 +235,20 @@ namespace IxlaDex.Tests
                 Assert.Equal(archive, Download(url, "R2").Replace('\\', '/'));
                 Assert.Equal(rar, File.ReadAllBytes(archive));
 
+                // A partial download is finished from where it stopped, or started over when the
+                // server ignores the range.
+                foreach (string from in new[] { url, ServedWithoutRanges(rar) })
+                {
+                    File.Delete(archive);
+                    Env.Write(Path.Combine(m_root, "Download", "R2.txt"), from + "\n");
+                    File.WriteAllBytes(Path.Combine(m_root, "Download", "R2.DownloadMap"), rar.Take(20).ToArray());
+                    Assert.Equal(archive, Download(from, "R2").Replace('\\', '/'));
+                    Assert.Equal(rar, File.ReadAllBytes(archive));
+                }
+                int err = 0;
+                Assert.True(new Web().DownloadMap(url, ref err));
+                Assert.Equal(rar, File.ReadAllBytes(Path.Combine(m_root, "Download", ".rar")));
+
                 // Recorded for another URL: the old archive is dropped and the new URL recorded
                 // before the download (which fails here).
                 Assert.Equal("", Download("http://127.0.0.1:1/R2.rar", "R2"));
@@ -271,6 +287,13 @@ namespace IxlaDex.Tests
                 Assert.Contains(env.Dialogs, d => d.StartsWith("Error|"));
                 Assert.False(form.m_result);
                 Assert.Equal(8, Env.Get<TabControl>(form, "tabControl_main").SelectedIndex);
+
+                // The map cannot be registered for the account: no key, and the step fails.
+                Env.Set(form, "m_accountId", 101);
+                Env.Set(form, "m_map", NewMap("CAR1", "Land", "V2", url, "", ""));
+                Env.Set(form, "m_server", "http://127.0.0.1:1");
+                Assert.False((bool)Env.Call(form, "compensateKey", ""));
+                Assert.True(Env.Pump(() => env.Dialogs.Any(d => d.Contains(Env.Dict("TR_NetworkError")))));
             }
         }
 
@@ -361,6 +384,33 @@ namespace IxlaDex.Tests
         {
             Env.Write(Path.Combine(m_root, "Download", model + ".txt"), url + "\n");
             File.WriteAllBytes(Path.Combine(m_root, "Download", model + Path.GetExtension(url)), archive);
+        }
+
+        /// <summary>Serves archive on a port of its own, whole to every request, whatever its range.</summary>
+        static string ServedWithoutRanges(byte[] archive)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string prefix = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add(prefix);
+            server.Start();
+            new System.Threading.Thread(() =>
+            {
+                while (server.IsListening)
+                {
+                    try
+                    {
+                        HttpListenerResponse response = server.GetContext().Response;
+                        response.ContentLength64 = archive.Length;
+                        response.OutputStream.Write(archive, 0, archive.Length);
+                        response.Close();
+                    }
+                    catch (Exception) { }
+                }
+            }) { IsBackground = true }.Start();
+            return prefix + "R2.rar";
         }
 
         string Record(string model) { return File.ReadAllLines(Path.Combine(m_root, "Download", model + ".txt"))[0]; }

@@ -151,6 +151,12 @@ namespace IxlaDex.Tests
                     Assert.Equal(2, Directory.GetDirectories(backups).Length);
                     Assert.Equal("old key", File.ReadAllText(Path.Combine(sd.getBackupPath().Replace('\\', '/'), "Polnav6", "Map", "DEV1.key")));
                     Assert.DoesNotContain(env.Dialogs, d => d.Contains("Error at backup SD"));
+
+                    // A full backup copies the card's whole Polnav6 folder.
+                    Env.Ini("Config/Config.ini", "WINCE_SD", "full_sd_backup", "1");
+                    System.Threading.Thread.Sleep(1000);
+                    Env.Call(form, "copyMapKeyToSD");
+                    Assert.Equal("other", File.ReadAllText(Path.Combine(sd.getBackupPath().Replace('\\', '/'), "Other", "o.txt")));
                 }
             }
             finally

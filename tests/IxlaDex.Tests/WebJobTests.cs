@@ -156,6 +156,14 @@ namespace IxlaDex.Tests
                     Assert.False((bool)Env.Call(form, "downloadConfig"));
                     Assert.Equal(before, File.ReadAllBytes(config));
                     Assert.Equal("Warning", env.Dialogs.Last().Split('|')[0]);
+                    EditStub("fixture/IxlaDex/Config.ini", t => "");
+                    Assert.False((bool)Env.Call(form, "downloadConfig"));
+                    Assert.Equal(before, File.ReadAllBytes(config));
+
+                    // A tool server that cannot be read asks for no update.
+                    File.Delete(noCheck);
+                    Env.Ini("Config/Config.ini", "SYSTEM", "tool_location", "Missing");
+                    Assert.False((bool)Env.Call(form, "needUpdateNewVersion"));
                 }
             }
             finally
@@ -209,6 +217,14 @@ namespace IxlaDex.Tests
                 Assert.Equal("DemoLand", Env.Get<string>(map, "map_name"));
                 Assert.Equal("HERE.011610", Env.Get<string>(map, "map_version"));
                 Assert.Empty((ArrayList)Part("NeedBuyMapList"));
+
+                // A later device without a profile, or with no answer, keeps nothing of this one.
+                foreach (string server in new[] { Env.StubUrl, NoServer })
+                {
+                    Assert.False((bool)DeviceInfo.GetMethod("Load").Invoke(null, new object[] { server, "NOPROFILE", U.UUID }));
+                    Assert.Equal("", Env.Get<string>(Part("Warranty"), "Period"));
+                    Assert.Equal(0, Env.Get<int>(Part("Price"), "NT"));
+                }
             }
         }
 
@@ -342,6 +358,13 @@ namespace IxlaDex.Tests
                 pages.SelectedIndex = 5;
                 Assert.True(Env.Pump(() => next.Enabled));
                 Assert.False(codeGroup.Enabled);
+
+                // Any other answer is shown, and neither opens.
+                EditStub("licence.json", t => t.Replace("\"transaction\": 0", "\"transaction\": 7"));
+                pages.SelectedIndex = 0;
+                string shown = Assert.Single(DialogsOf(env, () => pages.SelectedIndex = 5));
+                Assert.Contains("error code: 7", shown);
+                Assert.False(next.Enabled || codeGroup.Enabled);
             }
         }
 
@@ -354,6 +377,8 @@ namespace IxlaDex.Tests
                 Web web = new Web();
                 Assert.Equal(101, web.MtxLogin(Env.StubUrl, "demo@example.com", "demo1234", ref err));
                 Assert.Equal(0, err);
+                EditStub("accounts.json", t => t.Replace("demo1234", "p&w+d #1"));
+                Assert.Equal(101, web.MtxLogin(Env.StubUrl, "demo@example.com", "p&w+d #1", ref err));
                 Assert.Equal(100, web.GetToolVersion(U.GetToolServer("") + "/System.ini", ref err));
                 Assert.Equal(0, err);
 
