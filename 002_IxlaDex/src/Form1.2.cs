@@ -653,7 +653,11 @@ namespace IxlaDex
         {
             string banner = Application.StartupPath + @"\Images\" + Utility.Instance.GetBannerByModel();
             if (File.Exists(banner))
+            {
+                if (pb_modelMap_banner.Image != null)
+                    pb_modelMap_banner.Image.Dispose();
                 pb_modelMap_banner.Image = Image.FromFile(banner);
+            }
             // A transparent BackColor only lets the parent show through, so the label is
             // reparented onto the picture box to sit over the banner.
             label_modelMap_banner.Parent = pb_modelMap_banner;
@@ -696,7 +700,11 @@ namespace IxlaDex
 
             string banner = Application.StartupPath + @"\Images\" + Utility.Instance.GetBannerByModel();
             if (File.Exists(banner))
+            {
+                if (pb_myMap_banner.Image != null)
+                    pb_myMap_banner.Image.Dispose();
                 pb_myMap_banner.Image = Image.FromFile(banner);
+            }
             label_myMap_banner.Parent = pb_myMap_banner;
             label_myMap_banner.ForeColor = Utility.Instance.GetBannerTextColorByModel();
             label_myMap_banner.BackColor = Color.Transparent;
@@ -788,7 +796,11 @@ namespace IxlaDex
 
             string banner = Application.StartupPath + @"\Images\" + Utility.Instance.GetBannerByModel();
             if (File.Exists(banner))
+            {
+                if (pb_checkBanner.Image != null)
+                    pb_checkBanner.Image.Dispose();
                 pb_checkBanner.Image = Image.FromFile(banner);
+            }
 
             checkPage_textBoxModel.Text = m_sd.getModel();
             checkPage_textBoxDeviceID.Text = m_sd.getDeviceId();
@@ -817,7 +829,11 @@ namespace IxlaDex
         {
             string banner = Application.StartupPath + @"\Images\" + Utility.Instance.GetBannerByModel();
             if (File.Exists(banner))
+            {
+                if (pb_keyBanner.Image != null)
+                    pb_keyBanner.Image.Dispose();
                 pb_keyBanner.Image = Image.FromFile(banner);
+            }
             label2_keyBanner.Parent = pb_keyBanner;
             label2_keyBanner.ForeColor = Utility.Instance.GetBannerTextColorByModel();
             label2_keyBanner.BackColor = Color.Transparent;

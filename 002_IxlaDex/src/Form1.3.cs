@@ -107,6 +107,8 @@ namespace IxlaDex
             string filename = Application.StartupPath + "\\Images\\" + Utility.Instance.GetBannerByModel();
             if (File.Exists(filename) == true)
             {
+                if (pb_activationBanner.Image != null)
+                    pb_activationBanner.Image.Dispose();
                 pb_activationBanner.Image = Image.FromFile(filename);
             }
             // The label is reparented to the picture box so its transparent background shows the
@@ -209,6 +211,8 @@ namespace IxlaDex
             string filename = Application.StartupPath + "\\Images\\" + Utility.Instance.GetBannerByModel();
             if (File.Exists(filename) == true)
             {
+                if (pb_finishBanner.Image != null)
+                    pb_finishBanner.Image.Dispose();
                 pb_finishBanner.Image = Image.FromFile(filename);
             }
             label_finishBanner.Parent = pb_finishBanner;
@@ -259,6 +263,8 @@ namespace IxlaDex
             string filename = Application.StartupPath + "\\Images\\" + Utility.Instance.GetBannerByModel();
             if (File.Exists(filename) == true)
             {
+                if (pb_failBanner.Image != null)
+                    pb_failBanner.Image.Dispose();
                 pb_failBanner.Image = Image.FromFile(filename);
             }
             label_failBanner.Parent = pb_failBanner;
@@ -305,9 +311,10 @@ namespace IxlaDex
         string getEndH(string packageLst)
         {
             string h = "";
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = new StreamReader(packageLst);
+                sr = new StreamReader(packageLst);
                 while (sr.EndOfStream == false)
                 {
                     string _file = sr.ReadLine();
@@ -329,6 +336,8 @@ namespace IxlaDex
             }
             catch (Exception)
             {
+                if (sr != null)
+                    sr.Close();
             }
             return h;
         }

@@ -485,10 +485,7 @@ namespace IxlaDex
                                 + "Please contact support team"; break;
                     }
                 }
-                else
-                {
-                    err = Tr.Instance.text("TR_NetworkError");
-                }
+                // A failed request (m_errorNo < 0) is shown by the caller after Join.
                 if (err.Length > 0)
                 {
                     Action act = () => {
@@ -1163,7 +1160,8 @@ namespace IxlaDex
             //for selected row
             if (e.Item.Selected)
             {
-                e.Graphics.FillRectangle(new SolidBrush(Utility.Instance.GetSelectedColorByModel()), e.Bounds);
+                using (SolidBrush brush = new SolidBrush(Utility.Instance.GetSelectedColorByModel()))
+                    e.Graphics.FillRectangle(brush, e.Bounds);
             }
             else
             {

@@ -334,9 +334,10 @@ namespace IxlaDex
         public string GetMapCodesFromPkg()
         {
             string downloads = "";
+            System.IO.StreamReader file = null;
             try
             {
-                System.IO.StreamReader file = new System.IO.StreamReader(DlPkgFileName);
+                file = new System.IO.StreamReader(DlPkgFileName);
                 int lineNo = 1;
                 while (!file.EndOfStream)
                 {
@@ -354,6 +355,8 @@ namespace IxlaDex
             }
             catch (Exception)
             {
+                if (file != null)
+                    file.Close();
             }
             return downloads;
         }
@@ -361,13 +364,14 @@ namespace IxlaDex
         private bool parseDlPkglst(Stream strm)
         {
             bool result = true;
+            StreamWriter writer = null;
             try
             {
                 StreamReader reader = new StreamReader(strm, Encoding.ASCII);
                 System.IO.FileStream fs = new System.IO.FileStream(m_newPackageLstFile,
                                              System.IO.FileMode.Create,
                                              System.IO.FileAccess.Write);
-                StreamWriter writer = new StreamWriter(fs);
+                writer = new StreamWriter(fs);
                 int i = 0;
                 while (!reader.EndOfStream)
                 {
@@ -386,6 +390,8 @@ namespace IxlaDex
             }
             catch (Exception e)
             {
+                if (writer != null)
+                    writer.Close();
                 MessageBox.Show("parseDlPkglst()" + e.ToString());
                 result = false;
             }
@@ -465,7 +471,8 @@ namespace IxlaDex
             }
 
             byte[] buffer = new byte[40 * 1024];
-            System.IO.FileStream webWriter = System.IO.File.OpenWrite(tempFile);
+            // Kept in m_webWriter, so getWeb's Close also closes it when a read throws.
+            m_webWriter = System.IO.File.OpenWrite(tempFile);
             int freadSize = 0;
             m_downloadedLength = 0;
             do
@@ -479,17 +486,17 @@ namespace IxlaDex
                 double ffree =  di1.AvailableFreeSpace;
                 if (freadSize > ffree)
                 {
-                    webWriter.Close();
+                    m_webWriter.Close();
                     throw new System.IO.IOException("Not enough free space in " + m_downloadPath);
                 }
                 if (freadSize > 0)
                 {
-                    webWriter.Write(buffer, 0, freadSize);
+                    m_webWriter.Write(buffer, 0, freadSize);
                 }
                 Thread.Sleep(1);
 
             } while (freadSize > 0);
-            webWriter.Close();
+            m_webWriter.Close();
 
             // File.Move throws if the target exists, so the old archive is deleted first.
             if (System.IO.File.Exists(m_downloadFile))
@@ -788,13 +795,14 @@ namespace IxlaDex
             // The response is saved as key\<device id>.xml, so m_deviceId must be set by the
             // public caller before the request.
             string srcFile = rootPath + m_deviceId + ".xml";
+            StreamWriter writer = null;
             try
             {
                 StreamReader reader = new StreamReader(strm, Encoding.ASCII);
                 System.IO.FileStream fs = new System.IO.FileStream(srcFile,
                                              System.IO.FileMode.Create,
                                              System.IO.FileAccess.Write);
-                StreamWriter writer = new StreamWriter(fs);
+                writer = new StreamWriter(fs);
                 while (!reader.EndOfStream)
                 {
                     string str = reader.ReadLine();
@@ -806,6 +814,8 @@ namespace IxlaDex
             }
             catch (Exception e)
             {
+                if (writer != null)
+                    writer.Close();
                 MessageBox.Show("parseQueryKey()" + e.ToString());
             }
 
@@ -922,13 +932,14 @@ namespace IxlaDex
         private bool parseDownloadConfig(Stream strm)
         {
             bool result = true;
+            StreamWriter writer = null;
             try
             {
                 StreamReader reader = new StreamReader(strm, Encoding.ASCII);
                 System.IO.FileStream fs = new System.IO.FileStream(m_dlConfigFile,
                                              System.IO.FileMode.Create,
                                              System.IO.FileAccess.Write);
-                StreamWriter writer = new StreamWriter(fs);
+                writer = new StreamWriter(fs);
                 while (!reader.EndOfStream)
                 {
                     string str = reader.ReadLine();
@@ -940,6 +951,8 @@ namespace IxlaDex
             }
             catch (Exception e)
             {
+                if (writer != null)
+                    writer.Close();
                 MessageBox.Show("parseDownloadConfig()" + e.ToString());
                 result = false;
             }
