@@ -447,7 +447,7 @@ namespace IxlaDex
                         {
                             // On removable media the key is merged into the existing key file
                             // rather than replacing it.
-                            Utility.Instance.merge(keyfile, Utility.Instance.GetUsbKeyFile());
+                            ans = Utility.Instance.merge(keyfile, Utility.Instance.GetUsbKeyFile());
                         }
                         else
                         {
@@ -757,6 +757,11 @@ namespace IxlaDex
                         Log.Instance().writeLog(errMsg, Log_Status.Info);
                     }
                 }
+                else
+                {
+                    // Nothing is copied in this mode, so the key step below runs on every try.
+                    m_result = true;
+                }
 
                 if (m_useSC == true)
                 {
@@ -831,7 +836,7 @@ namespace IxlaDex
                 bool bStopPoi = true;
                 bool bStopPin = false;
 
-                string src = m_sd.getDrive() + "\\Polnav6";
+                string src = m_sd.getPolnavRoot();
                 string dst = m_sd.getBackupPath();
 
                 CopyForm copyForm1 = new CopyForm(src, dst, bStopPoi, bStopPin);

@@ -929,6 +929,7 @@ namespace IxlaDex
         {
             setButtonEnable(button_myMap_download, false);
             Cursor.Current = Cursors.WaitCursor;
+            Utility.Instance.Model = m_map.model;   // the picked map's model is the selected model
             bool b;
             // Tab 0 (free maps) copies to the storage right away. Tab 1 (purchase) goes to the key
             // page, and on failure it stays on this page.

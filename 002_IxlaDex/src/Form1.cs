@@ -955,7 +955,7 @@ namespace IxlaDex
 								}
 
 								// Uses != rather than >, so a server version lower than the local
-								// one also triggers an update; a failed read triggers none.
+								// one also triggers an update; a failed request triggers none.
 								ret = (m_errorNo >= 0 && this.m_version != serverVersion);
 
 						}

@@ -173,6 +173,16 @@ namespace IxlaDex.Tests
                 download.PerformClick();
                 Assert.Equal("http://127.0.0.1:1/FREE.zip", Record("DEMO1"));
                 Assert.Equal(8, pages.SelectedIndex);
+
+                // A free map of another model is unpacked under its model, and that package is copied.
+                byte[] zip = Zip("carinfo/package.lst", "NEW2,Free Land,V1", "Map/NEW2.dat", "new2");
+                Env.Set(free, "model", "NEW2");
+                Env.Set(free, "map_file", Served("NEW2.zip", zip));
+                Downloaded("NEW2", Env.StubUrl + "/maps/NEW2.zip", zip);
+                pages.SelectedIndex = 7;
+                freeList.Items[0].Selected = true;
+                download.PerformClick();
+                Assert.Equal("new2", File.ReadAllText(Path.Combine(m_card, "Map", "NEW2.dat")));
             }
         }
 
@@ -287,6 +297,14 @@ namespace IxlaDex.Tests
                 Assert.Contains(env.Dialogs, d => d.StartsWith("Error|"));
                 Assert.False(form.m_result);
                 Assert.Equal(8, Env.Get<TabControl>(form, "tabControl_main").SelectedIndex);
+
+                // In valrovan mode nothing is copied, and a try after that failure asks for the keys again.
+                Env.Set(form, "m_valrovanMode", true);
+                Env.Write(Path.Combine(m_card, "Polnav6", "package.lst"), "CAR1,Land,V2");
+                File.Delete(keyReply);
+                Env.Call(form, "copyMapKeyToSD");
+                Assert.True(File.Exists(keyReply));
+                Env.Set(form, "m_valrovanMode", false);
 
                 // The map cannot be registered for the account: no key, and the step fails.
                 Env.Set(form, "m_accountId", 101);

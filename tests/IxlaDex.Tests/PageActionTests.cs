@@ -152,8 +152,10 @@ namespace IxlaDex.Tests
                     Assert.Equal("old key", File.ReadAllText(Path.Combine(sd.getBackupPath().Replace('\\', '/'), "Polnav6", "Map", "DEV1.key")));
                     Assert.DoesNotContain(env.Dialogs, d => d.Contains("Error at backup SD"));
 
-                    // A full backup copies the card's whole Polnav6 folder.
+                    // A full backup copies the card's whole folder, whatever its header.
                     Env.Ini("Config/Config.ini", "WINCE_SD", "full_sd_backup", "1");
+                    Directory.Move(Path.Combine(card, "Polnav6"), Path.Combine(card, "MobileNavigator"));
+                    Utility.Instance.JaltevelHeader = "MobileNavigator";
                     System.Threading.Thread.Sleep(1000);
                     Env.Call(form, "copyMapKeyToSD");
                     Assert.Equal("other", File.ReadAllText(Path.Combine(sd.getBackupPath().Replace('\\', '/'), "Other", "o.txt")));
