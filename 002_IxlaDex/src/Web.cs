@@ -486,7 +486,6 @@ namespace IxlaDex
                 double ffree =  di1.AvailableFreeSpace;
                 if (freadSize > ffree)
                 {
-                    m_webWriter.Close();
                     throw new System.IO.IOException("Not enough free space in " + m_downloadPath);
                 }
                 if (freadSize > 0)
