@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 # Stand-in for the vendor's web side of IxlaDex, written from the calls in the code alone:
 #   * the web service on the master/backup server of Config\System.ini: /WEBAPI/KAP6, /WEBAPI/MTX,
-#     /WEBAPI/VALROVAN and /SC_Key_Service/SC_Key_Gen (002_IxlaDex/src/Web.cs); its licence calls
+#     /WEBAPI/VALROVAN and /SC_Key_Service/SC_Key_Gen (Web.cs); its licence calls
 #     always refuse;
 #   * the tool server and the package-list server at the fixed host maptool.example, which the
 #     program reaches through the http_proxy setting (absolute URLs in the request line);
@@ -41,7 +41,7 @@ from urllib.parse import unquote
 TEXT_SUFFIXES = {".json", ".ini", ".pkg", ".lst", ".txt", ".xml"}
 ZIP_TIME = (2024, 1, 1, 0, 0, 0)
 
-# PSERROR in 002_IxlaDex/src/UtilityTypes.cs: the server's error codes and their names.
+# PSERROR in UtilityTypes.cs: the server's error codes and their names.
 PSERROR = {
     0: "successful", -1: "params_error", -2: "quota_error", -3: "db_no_transaction",
     -4: "car_id_not_found", -5: "sc_incorrect", -6: "sc_used", -10: "db_error",
