@@ -247,7 +247,7 @@ namespace IxlaDex
 			}
 			set
 			{
-				this.Text = (string) value;
+				this.Text = value;
 			}
 		}
 
@@ -303,8 +303,7 @@ namespace IxlaDex
             string iconFile = Utility.Instance.getToolIconFile();
             if (File.Exists(iconFile))
             {
-                System.Drawing.Icon ico = new System.Drawing.Icon(iconFile);
-                this.Icon = ico;
+                this.Icon = new System.Drawing.Icon(iconFile);
             }
 
             Color color = Utility.Instance.GetButtonColorByModel(true);

@@ -185,7 +185,7 @@ namespace IxlaDex
                 };
                 // BeginInvoke runs the toggle on the UI thread; the catch drops the call if the
                 // form's handle is already gone.
-                try { this.BeginInvoke((Delegate)act); }
+                try { this.BeginInvoke(act); }
                 catch { }
 
                 if (++timer % 5 == 0) {
@@ -210,7 +210,7 @@ namespace IxlaDex
                 f1.m_result = m_result;
                 this.Close();
             };
-            try { this.BeginInvoke((Delegate)act); }
+            try { this.BeginInvoke(act); }
             catch { }
         }
 
@@ -225,7 +225,7 @@ namespace IxlaDex
             Action act = () => {
                 download_status.Text = Tr.Instance.text("TR_DelLabel");
             };
-            this.BeginInvoke((Delegate)act);
+            this.BeginInvoke(act);
 
             try
             {

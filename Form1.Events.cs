@@ -42,8 +42,6 @@ namespace IxlaDex
                         {
                             pinfoFilePath = pkgFiles[0];
                             //result like this :"unzipTargetPath\946\Polnav6\"
-                            //sample :"unzipTargetPath\946\" ; 
-                            int i= pinfoFilePath.IndexOf("package.lst");
                             //sample :"Polnav6\" ; 
                             int size = pinfoFilePath.Length - unzipTargetPath.Length - "package.lst".Length;
                             // The header is the folder path between unzipTargetPath and
@@ -291,7 +289,6 @@ namespace IxlaDex
         {
             String sc_id = scNum as String;
             Log.Instance().writeLog("getKeyThreadFunc(), model=" + m_sd.getModel() + ", device_id=" + m_sd.getDeviceId(), Log_Status.Info);
-            string email = textBox_passwd.Text;
 
             string model = "";
             string version = "";

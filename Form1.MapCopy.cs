@@ -502,8 +502,7 @@ namespace IxlaDex
 
             if (isEnable == true)
             {
-                Color nowColor = Utility.Instance.GetButtonColorByModel(true);
-                bgColor = nowColor;
+                bgColor = Utility.Instance.GetButtonColorByModel(true);
                 fontColor = Color.White;
             }
 
@@ -547,8 +546,7 @@ namespace IxlaDex
 
             dlMap.AlignTextRightToLeft = Utility.Instance.AlignTextRightToLeft;
             dlMap.ShowDialog();
-            string ans = dlMap.DownloadFile;
-            return ans;
+            return dlMap.DownloadFile;
         }
 
         private bool decompressMap(string rarFile, string dstFolder)
@@ -558,8 +556,7 @@ namespace IxlaDex
             decompForm.Owner = this;
 
             // Only the exact config value "1" turns always-uncompress on.
-            bool _always = Utility.Instance.GetConfigAlwaysRar().Equals("1");
-            decompForm.AlwaysUncompress = _always;
+            decompForm.AlwaysUncompress = Utility.Instance.GetConfigAlwaysRar().Equals("1");
 
             decompForm.AlignTextRightToLeft = Utility.Instance.AlignTextRightToLeft;
             decompForm.ShowDialog();
@@ -669,14 +666,13 @@ namespace IxlaDex
                 string dstFile = "";
                 bool bStopPin = false;
                 bool bStopPoi = false;
-                string src_Model = src;
-                DirectoryInfo srcInfo = new DirectoryInfo(src_Model);
+                DirectoryInfo srcInfo = new DirectoryInfo(src);
                 FileInfo[] files = srcInfo.GetFiles();
                 // Top-level files are copied one by one and their results are not used; only the
                 // folder copy below sets m_result.
                 foreach (FileInfo f in files)
                 {
-                    srcFile = src_Model + "\\" + f;
+                    srcFile = src + "\\" + f;
                     dstFile = Utility.Instance.ExtDrive + f;
                     bStopPoi = false;
                     bStopPin = false;

@@ -40,7 +40,7 @@ namespace IxlaDex
                         l1 = sr.ReadLine() ?? "";
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
                 // The download replaces Config\Config.ini only when its first line contains SYSTEM
@@ -75,7 +75,7 @@ namespace IxlaDex
             {
                 setLoginVisible(Utility.Instance.GetConfigNeedLogin());
             };
-            this.BeginInvoke((Delegate)wx);
+            this.BeginInvoke(wx);
 
             m_accountId = 0;
             if (ans)
@@ -168,7 +168,7 @@ namespace IxlaDex
                     timer_detectPolnavSD.Enabled = true;
                 }
             };
-            this.BeginInvoke((Delegate)gt);
+            this.BeginInvoke(gt);
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace IxlaDex
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             return d;
@@ -256,7 +256,7 @@ namespace IxlaDex
             // Environment.Exit ends the whole process, not just this form. The updater keeps
             // running on its own after the exit.
             this.Hide();
-            Process myProcess = Process.Start(f);
+            Process.Start(f);
             Thread.Sleep(50);
             Log.Instance().writeLog("Close Myself", Log_Status.Info);
             Environment.Exit(Environment.ExitCode);
@@ -304,7 +304,7 @@ namespace IxlaDex
                         err = Tr.Instance.text("TR_KeyFormatError");
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }
@@ -524,7 +524,7 @@ namespace IxlaDex
             listView_mapMap_newMap.FullRowSelect = true;
             listView_mapMap_newMap.HideSelection = true;
             listView_mapMap_newMap.MultiSelect = false;
-            listView_mapMap_newMap.OwnerDraw = Utility.Instance.GetConfigNeedLogin(); ;
+            listView_mapMap_newMap.OwnerDraw = Utility.Instance.GetConfigNeedLogin();
 
             int rowHeight = 56;
             ImageList imgList = new ImageList();
@@ -629,7 +629,7 @@ namespace IxlaDex
                         dispSize = megaBytes + " MB";
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
                 items[5] = dispSize;

@@ -276,18 +276,15 @@ namespace IxlaDex
 
 				protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 				{		
-						Keys ky = keyData;
-						
-						// These combinations are Ctrl+Tab, Ctrl+End, Ctrl+PageDown, Ctrl+PageUp,
-						// Ctrl+Home and Ctrl+Shift+Tab, the keys a TabControl uses to change
-						// pages. Returning true marks them handled, so pages change only when code
-						// sets tabControl_main.SelectedIndex.
-						if (ky == (Keys.LButton | Keys.Back | Keys.Control) 
-								|| ky == (Keys.LButton | Keys.RButton | Keys.Space | Keys.Control) 
-								|| ky == (Keys.RButton | Keys.Space | Keys.Control) 
-								|| ky == (Keys.LButton | Keys.Space | Keys.Control) 
-								|| ky == (Keys.MButton | Keys.Space | Keys.Control) 
-								|| ky == (Keys.LButton | Keys.Back | Keys.Shift | Keys.Control))
+						// These are the keys a TabControl uses to change pages. Returning true marks
+						// them handled, so pages change only when code sets
+						// tabControl_main.SelectedIndex.
+						if (keyData == (Keys.Tab | Keys.Control) 
+								|| keyData == (Keys.End | Keys.Control) 
+								|| keyData == (Keys.PageDown | Keys.Control) 
+								|| keyData == (Keys.PageUp | Keys.Control) 
+								|| keyData == (Keys.Home | Keys.Control) 
+								|| keyData == (Keys.Tab | Keys.Shift | Keys.Control))
 						{
 								return true;
 						}
@@ -426,8 +423,6 @@ namespace IxlaDex
 						{
 								pb_welcomeBanner.Image = System.Drawing.Image.FromFile(filename);
 						}
-
-						int videoLinkLength = Utility.Instance.getVideoLink().Length;
 
 						if (Utility.Instance.GetConfigNeedLogin())
 						{

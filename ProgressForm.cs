@@ -189,7 +189,7 @@ namespace IxlaDex
 				}
 				this.Close();
 			};
-			try { this.BeginInvoke((Delegate)act); }
+			try { this.BeginInvoke(act); }
 			catch { }
 		}
 
@@ -206,7 +206,7 @@ namespace IxlaDex
 					progressBar.Value = Math.Min(percent, 100);
 				}
 			};
-			try { this.BeginInvoke((Delegate)act); }
+			try { this.BeginInvoke(act); }
 			catch { }
 		}
 

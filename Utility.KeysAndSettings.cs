@@ -251,7 +251,7 @@ namespace IxlaDex
 
                 result = false;
             }
-            catch (IOException ioex)
+            catch (IOException)
             {
                 int hr = System.Runtime.InteropServices.Marshal.GetLastWin32Error();
                 if (hr == 0x13)
@@ -260,7 +260,7 @@ namespace IxlaDex
                 }
                 result = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = true;
             }
