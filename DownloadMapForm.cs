@@ -51,7 +51,7 @@ namespace IxlaDex
 			finish(() => {
 				if (!ok)
 				{
-					new MsgDialog("Download Map", "Download failed, error number: " + errorNo, (int)MsgType.ERROR) { Owner = this }.ShowDialog();
+					new MsgDialog("Download Map", "Download failed, error number: " + errorNo, MsgType.ERROR) { Owner = this }.ShowDialog();
 				}
 			});
 		}

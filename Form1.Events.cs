@@ -112,7 +112,7 @@ namespace IxlaDex
             // the single map URI at once.
             if (Device_Info.Model_Info.Separated_Map_Download)
             {   // if true, show main page for customer to select one map for the model!
-                tabControl_main.SelectedIndex = 6;  // Select map;
+                tabControl_main.SelectedIndex = (int)Page.MODEL_MAP_PAGE;  // Select map;
             }
             else
             {
@@ -138,11 +138,11 @@ namespace IxlaDex
                         }
                         if (b)
                         {
-                            tabControl_main.SelectedIndex = 4;  // show success message
+                            tabControl_main.SelectedIndex = (int)Page.FINISH_PAGE;  // show success message
                         }
                         else
                         {
-                            tabControl_main.SelectedIndex = 8;  // show fail message
+                            tabControl_main.SelectedIndex = (int)Page.FAILED_PAGE;  // show fail message
                         }
                     }
                     break;
@@ -153,11 +153,11 @@ namespace IxlaDex
                         b = dlAndUnzipForm(url, model);
                         if (b)
                         {
-                            tabControl_main.SelectedIndex = 3;  // get key;
+                            tabControl_main.SelectedIndex = (int)Page.SCRATCH_CARD_PAGE;  // get key;
                         }
                         else
                         {
-                            tabControl_main.SelectedIndex = 8;  // show fail message
+                            tabControl_main.SelectedIndex = (int)Page.FAILED_PAGE;  // show fail message
                         }
                     }
                     break;
@@ -317,11 +317,11 @@ namespace IxlaDex
                 bool b = copyMapKeyToSD();
                 if (b)
                 {
-                    tabControl_main.SelectedIndex = 4;  // show success message
+                    tabControl_main.SelectedIndex = (int)Page.FINISH_PAGE;  // show success message
                 }
                 else
                 {
-                    tabControl_main.SelectedIndex = 8;  // show fail message
+                    tabControl_main.SelectedIndex = (int)Page.FAILED_PAGE;  // show fail message
                 }
             }
             else
@@ -352,14 +352,14 @@ namespace IxlaDex
                     default: errorMsg = "Failed to get license, error code =  " + rc + System.Environment.NewLine
                         + "It seems that the network is failed."; break;
                 }
-                MsgDialog dlg = new MsgDialog("License failed", errorMsg, 1);
+                MsgDialog dlg = new MsgDialog("License failed", errorMsg, MsgType.ERROR);
                 dlg.Owner = this;
                 dlg.ShowDialog();
             }
         }
         private void keyPage_getKeyNext_Click_1(object sender, EventArgs e)
         {
-            tabControl_main.SelectedIndex = 4;
+            tabControl_main.SelectedIndex = (int)Page.FINISH_PAGE;
         }
         private void copyPage_updateFinishBtn_Click(object sender, EventArgs e)
         {
@@ -465,11 +465,11 @@ namespace IxlaDex
                                 {
                                     if (b)
                                     {
-                                        tabControl_main.SelectedIndex = 4;
+                                        tabControl_main.SelectedIndex = (int)Page.FINISH_PAGE;
                                     }
                                     else
                                     {
-                                        tabControl_main.SelectedIndex = 8;
+                                        tabControl_main.SelectedIndex = (int)Page.FAILED_PAGE;
                                     }
                                 };
                                 // This runs on the worker thread, so the page change is posted to
@@ -522,11 +522,11 @@ namespace IxlaDex
             {
                 if (b)
                 {
-                    tabControl_main.SelectedIndex = 4;  // show success message
+                    tabControl_main.SelectedIndex = (int)Page.FINISH_PAGE;  // show success message
                 }
                 else
                 {
-                    tabControl_main.SelectedIndex = 8;  // show fail message
+                    tabControl_main.SelectedIndex = (int)Page.FAILED_PAGE;  // show fail message
                 }
             };
             BeginInvoke(a);
@@ -653,7 +653,7 @@ namespace IxlaDex
                     if (File.Exists(rootpath + "\\verify_unzip.txt"))
                     {
                         //bulid error UI
-                        tabControl_main.SelectedIndex = 9;  // build error
+                        tabControl_main.SelectedIndex = (int)Page.UNZIP_PAGE;  // build error
                         // Returns before the login panel, m_usbConnected and the welcome page are
                         // updated.
                         return;
@@ -853,11 +853,11 @@ namespace IxlaDex
             setButtonEnable(button_myMap_download,false);
             switch (tabIdx)
             {
-                case 0:
+                case (int)MapTab.FREE:
                     label_myMap_banner.Text = Tr.Instance.text("TR_SelectOneMapToDownload");
                     button_myMap_download.Text = Tr.Instance.text("TR_Download");
                     break;
-                case 1:
+                case (int)MapTab.PURCHASE:
                     label_myMap_banner.Text = Tr.Instance.text("TR_SelectOneMapToPurchase");
                     button_myMap_download.Text = Tr.Instance.text("TR_Purchase");
                     break;
@@ -932,7 +932,7 @@ namespace IxlaDex
             // page, and on failure it stays on this page.
             switch (tabControl_myMap.SelectedIndex)
             {
-                case 0:
+                case (int)MapTab.FREE:
                     b = dlAndUnzipForm(m_downloadMapUri, m_map.model);
                     if (b)
                     {
@@ -940,18 +940,18 @@ namespace IxlaDex
                     }
                     if (b)
                     {
-                        tabControl_main.SelectedIndex = 4;  // show success message
+                        tabControl_main.SelectedIndex = (int)Page.FINISH_PAGE;  // show success message
                     }
                     else
                     {
-                        tabControl_main.SelectedIndex = 8;  // show fail message
+                        tabControl_main.SelectedIndex = (int)Page.FAILED_PAGE;  // show fail message
                     }
                     break;
-                case 1:
+                case (int)MapTab.PURCHASE:
                     b = dlAndUnzipForm(m_downloadMapUri, m_map.model);
                     if (b)
                     {
-                        tabControl_main.SelectedIndex = 3;  // get key;
+                        tabControl_main.SelectedIndex = (int)Page.SCRATCH_CARD_PAGE;  // get key;
                     }
                     break;
             }
@@ -999,7 +999,7 @@ namespace IxlaDex
             {
                 delFileWithForm(button_finishPage_home.Text, Utility.Instance.GetConfigPackageRoot());
             }
-            tabControl_main.SelectedIndex = 0;  //Goto Welcome page
+            tabControl_main.SelectedIndex = (int)Page.WELCOME_PAGE;  //Goto Welcome page
         }
 
         private void init_tabPage_unzip()
@@ -1043,7 +1043,7 @@ namespace IxlaDex
 
         private void button_failedPage_tryAgain_Click(object sender, EventArgs e)
         {
-            tabControl_main.SelectedIndex = 0;  //Goto Welcome page
+            tabControl_main.SelectedIndex = (int)Page.WELCOME_PAGE;  //Goto Welcome page
         }
 
         //We continue to support an unpublished feature of Shift+Tab, we use it for debugging.
@@ -1089,8 +1089,8 @@ namespace IxlaDex
                 pb_myMapTab1.Image = System.Drawing.Image.FromFile(imgge_path);
             }
             
-            tabControl_maps_selected(1);
-            tabControl_myMap.SelectedIndex = 1;
+            tabControl_maps_selected((int)MapTab.PURCHASE);
+            tabControl_myMap.SelectedIndex = (int)MapTab.PURCHASE;
 
             //Unselected all selected map maps
             foreach (ListViewItem item in listView_myMap_freeMap.Items)
@@ -1122,8 +1122,8 @@ namespace IxlaDex
                 pb_myMapTab2.Image = System.Drawing.Image.FromFile(imgge_path);
             }
 
-            tabControl_maps_selected(0);
-            tabControl_myMap.SelectedIndex = 0;
+            tabControl_maps_selected((int)MapTab.FREE);
+            tabControl_myMap.SelectedIndex = (int)MapTab.FREE;
 
             //Unselected all selected map maps
             foreach (ListViewItem item in listView_myMap_freeMap.Items)

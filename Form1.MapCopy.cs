@@ -150,7 +150,7 @@ namespace IxlaDex
             threadAct.Join();
             if (m_errorNo < 0)
             {
-                new MsgDialog("Network Error @activationWarrantyThreadFunc() ", Tr.Instance.text("TR_NetworkError"), 1) { Owner = this }.ShowDialog();
+                new MsgDialog("Network Error @activationWarrantyThreadFunc() ", Tr.Instance.text("TR_NetworkError"), MsgType.ERROR) { Owner = this }.ShowDialog();
             }
             this.Cursor = Cursors.Default;
         }
@@ -172,14 +172,14 @@ namespace IxlaDex
             // Any other code is shown and both stay disabled.
             switch (h)
             {
-                case -27:
+                case (int)PSERROR.out_warranty:
                     enableButtonNext = true;
                     m_outWarranty = true;
                     break;
-                case 0:
+                case Web.SUCCESS:
                     enableButtonNext = true;
                     break;
-                case -3:
+                case Web.NO_TRANSACTION:
                     Action act0 = () =>
                     {
                         groupBox_activation_2.Enabled = true;
@@ -191,7 +191,7 @@ namespace IxlaDex
                 default:
                     Action act2 = () =>
                     {
-                        new MsgDialog("Unknow Error Code", "activationWarrantyThreadFunc(), error code: " + h, 1) { Owner = this }.ShowDialog();
+                        new MsgDialog("Unknow Error Code", "activationWarrantyThreadFunc(), error code: " + h, MsgType.ERROR) { Owner = this }.ShowDialog();
                     };
                     this.BeginInvoke(act2);
                     return;
@@ -404,7 +404,7 @@ namespace IxlaDex
                         {
                             if (m_valrovanMode == true)
                             {
-                                new MsgDialog("Error@compensateKey()", "file not found: " + packageLst, 1) { Owner = this }.ShowDialog();
+                                new MsgDialog("Error@compensateKey()", "file not found: " + packageLst, MsgType.ERROR) { Owner = this }.ShowDialog();
                                 return false;
                             }
                             // Falls back to a recursive search of the model's package folder, used
@@ -473,7 +473,7 @@ namespace IxlaDex
                     ans = false;
                     Action act0 = () =>
                     {
-                        new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), 0) { Owner = this }.ShowDialog();
+                        new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), MsgType.WARNING) { Owner = this }.ShowDialog();
                     };
                     try
                     {
@@ -486,7 +486,7 @@ namespace IxlaDex
             }
             catch (Exception ex)
             {
-                new MsgDialog("Error@compensateKey() ", ex.ToString(), 1) { Owner = this }.ShowDialog();
+                new MsgDialog("Error@compensateKey() ", ex.ToString(), MsgType.ERROR) { Owner = this }.ShowDialog();
                 Log.Instance().writeLog("error@compensateKey()::" + ex.ToString(), Log_Status.Fail);
                 // -9999 marks an exception here, apart from the server's error codes.
                 m_errorNo = -9999;
@@ -748,7 +748,7 @@ namespace IxlaDex
                     catch (Exception)
                     {
                         String errMsg = "File not found : " + src + Environment.NewLine + "Please contact support team";
-                        new MsgDialog("Warning", errMsg, 0) { Owner = this }.ShowDialog();
+                        new MsgDialog("Warning", errMsg, MsgType.WARNING) { Owner = this }.ShowDialog();
                         m_result = false;
                         Log.Instance().writeLog(errMsg, Log_Status.Info);
                     }

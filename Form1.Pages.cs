@@ -92,10 +92,10 @@ namespace IxlaDex
                         err = Tr.Instance.text("TR_LoginFailed");
                         switch (m_accountId)
                         {
-                            case -51:
+                            case (int)PSERROR.userid_error:
                                 err += Environment.NewLine + Tr.Instance.text("TR_EmailError");
                                 break;
-                            case -52:
+                            case (int)PSERROR.password_error:
                                 err += Environment.NewLine + Tr.Instance.text("TR_PasswdError");
                                 break;
                         }
@@ -152,14 +152,14 @@ namespace IxlaDex
                     // my-map page and skip the SD map status check.
                     if (Device_Info.Model_Info.Keep_History && !Device_Info.Model_Info.Separated_Map_Download)
                     {
-                        tabControl_main.SelectedIndex = 7;
+                        tabControl_main.SelectedIndex = (int)Page.MYMAP_PAGE;
                         return;
                     }
                     CheckSdMapStatus();
                 }
                 else
                 {
-                    MsgDialog dlg = new MsgDialog("Warning", err, 0);
+                    MsgDialog dlg = new MsgDialog("Warning", err, MsgType.WARNING);
                     dlg.Owner = this;
                     dlg.ShowDialog();
                     // Undoes what welcomePage_start_Click disabled, so the user can try again.
@@ -348,7 +348,7 @@ namespace IxlaDex
             long freeSpace = GetTotalFreeSpace(Utility.Instance.ExtDrive);
             if (freeSpace < MinFreeSpaceUSB)
             {
-                MsgDialog dlg = new MsgDialog("Warning", Tr.Instance.text("TR_USB_Insufficient_Space"), 0);
+                MsgDialog dlg = new MsgDialog("Warning", Tr.Instance.text("TR_USB_Insufficient_Space"), MsgType.WARNING);
                 dlg.Owner = this;
                 dlg.ShowDialog();
                 return false;
@@ -357,7 +357,7 @@ namespace IxlaDex
             freeSpace = GetTotalFreeSpace(@"C:\");
             if (freeSpace < MinFreeSpaceDriveC)
             {
-                MsgDialog dlg = new MsgDialog("Warning", Tr.Instance.text("TR_DriveC_Insufficient_Space"), 0);
+                MsgDialog dlg = new MsgDialog("Warning", Tr.Instance.text("TR_DriveC_Insufficient_Space"), MsgType.WARNING);
                 dlg.Owner = this;
                 dlg.ShowDialog();
                 return false;
@@ -381,7 +381,7 @@ namespace IxlaDex
             // Activation mode skips login and server checks entirely.
             if (m_activationMode)
             {
-                tabControl_main.SelectedIndex = 5;
+                tabControl_main.SelectedIndex = (int)Page.ACTIVATION_PAGE;
             }
             else
             {
@@ -394,7 +394,7 @@ namespace IxlaDex
                 t.Join();
                 if (m_errorNo < 0)
                 {
-                    MsgDialog dlg = new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), 0);
+                    MsgDialog dlg = new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), MsgType.WARNING);
                     dlg.Owner = this;
                     dlg.ShowDialog();
                 }
@@ -404,44 +404,44 @@ namespace IxlaDex
 
         private void keyPage_getKeyNext_Click(object sender, EventArgs e)
         {
-            tabControl_main.SelectedIndex = 4;
+            tabControl_main.SelectedIndex = (int)Page.FINISH_PAGE;
         }
 
         /// <summary>
-        /// Every switch rebuilds the page from current state. Tabs 1 and 7 share the my-map page,
-        /// and 5 is activation.
+        /// Every switch rebuilds the page from current state. The Flash page and the my-map page
+        /// share one setup.
         /// </summary>
         private void tabControl1_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             this.Cursor = Cursors.Default;
             switch (tabControl_main.SelectedIndex)
             {
-                case 0:
+                case (int)Page.WELCOME_PAGE:
                     init_tabPage_welcome();
                     break;
-                case 2:
+                case (int)Page.MAPSTATUS_PAGE:
                     init_tabPage_mapStatus();
                     break;
-                case 3:
+                case (int)Page.SCRATCH_CARD_PAGE:
                     init_tabPage_sc();
                     break;
-                case 4:
+                case (int)Page.FINISH_PAGE:
                     init_tabPage_finish();
                     break;
-                case 8:
+                case (int)Page.FAILED_PAGE:
                     init_tabPage_failed();
                     break;
-                case 5:
+                case (int)Page.ACTIVATION_PAGE:
                     init_tabPage_activation();
                     break;
-                case 6:
+                case (int)Page.MODEL_MAP_PAGE:
                     init_tabPage_modelMap();
                     break;
-                case 1:
-                case 7:
+                case (int)Page.FLASHPAGE:
+                case (int)Page.MYMAP_PAGE:
                     init_tabPage_myMap();
                     break;
-                case 9:
+                case (int)Page.UNZIP_PAGE:
                     init_tabPage_unzip();
                     break;
             }
@@ -600,7 +600,7 @@ namespace IxlaDex
                 string price = "";
                 // In map state 3 only maps with a price above 0 show one, and price 0 leaves the
                 // cell blank. Every other state shows "free".
-                if (m_sd.MapState == 3)
+                if (m_sd.MapState == SD.MAP_STATE.NEED_ACTIVATE____________)
                 {
                     if (m.price > 0)
                     {
@@ -664,7 +664,7 @@ namespace IxlaDex
             label_modelMap_banner.ForeColor = Utility.Instance.GetBannerTextColorByModel();
             label_modelMap_banner.BackColor = Color.Transparent;
             pb_modelMap_banner.Controls.Add(label_modelMap_banner);
-            if (m_sd.MapState == 3)
+            if (m_sd.MapState == SD.MAP_STATE.NEED_ACTIVATE____________)
             {
                 label_modelMap_banner.Text = Tr.Instance.text("TR_SelectOneMapToPurchase");
                 button_modelMap_next.Text = Tr.Instance.text("TR_Purchase");
@@ -815,9 +815,9 @@ namespace IxlaDex
             // Next is enabled only for map states 1 to 3. Any other state leaves it disabled.
             switch (m_sd.MapState)
             {
-                case 1:
-                case 2:
-                case 3:
+                case SD.MAP_STATE.BACKUPED_BEFORE_UPDATE:
+                case SD.MAP_STATE.UPDATED_MODEL_NOT_CARINFO:
+                case SD.MAP_STATE.NEED_ACTIVATE____________:
                     setButtonEnable(checkPage_nextBtn, true);
                     break;
                 default:

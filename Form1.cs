@@ -749,8 +749,8 @@ namespace IxlaDex
 
 						if (m_errorNo < 0)
 						{
-								new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), 0) { Owner = this }.ShowDialog();
-								tabControl_main.SelectedIndex = 8;
+								new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), MsgType.WARNING) { Owner = this }.ShowDialog();
+								tabControl_main.SelectedIndex = (int)Page.FAILED_PAGE;
 						}
 
 						Cursor = Cursors.Default;
@@ -799,14 +799,14 @@ namespace IxlaDex
 						{							
 								if (ans)
 								{
-										tabControl_main.SelectedIndex = 2;
+										tabControl_main.SelectedIndex = (int)Page.MAPSTATUS_PAGE;
 								}
 								else
 								{
 										if (m_sd.getModel().Length == 0 || m_sd.getDeviceId().Length == 0)
 										{
 												setCheckPageHighlight(0);	
-												tabControl_main.SelectedIndex = 2;
+												tabControl_main.SelectedIndex = (int)Page.MAPSTATUS_PAGE;
 										}
 								}
 						}));
@@ -827,7 +827,7 @@ namespace IxlaDex
 								this.BeginInvoke((Action)(() =>
 								{
 										ans = dlAndUnzipForm(m_downloadMapUri, m_sd.getModel());
-										tabControl_main.SelectedIndex = 3;
+										tabControl_main.SelectedIndex = (int)Page.SCRATCH_CARD_PAGE;
 								}));
 						}
 				}
@@ -903,7 +903,7 @@ namespace IxlaDex
 
 						if (m_errorNo < 0)
 						{
-								new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), 0) { Owner = this }.ShowDialog();
+								new MsgDialog("Warning", Tr.Instance.text("TR_NetworkError"), MsgType.WARNING) { Owner = this }.ShowDialog();
 						}	
 
 						Cursor = Cursors.Default;

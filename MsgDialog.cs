@@ -6,15 +6,14 @@ using System.Windows.Forms;
 namespace IxlaDex
 {
 	/// <summary>
-	/// Modal message box: title, message, OK button and the icon of the MsgType given as type
-	/// (0 WARNING, 1 ERROR, 2 NOTIFY; any other value shows the warning icon).
+	/// Modal message box: title, message, OK button and the icon of the given MsgType.
 	/// </summary>
 	public partial class MsgDialog : Form
 	{
 		private string m_msg = "";
-		private MsgType m_type = MsgType.WARNING;
+		private MsgType m_type;
 
-		public MsgDialog(string title, string msg, int type = 0)
+		internal MsgDialog(string title, string msg, MsgType type = MsgType.WARNING)
 		{
 			string tf = Utility.Instance.getToolIconFile();
 			if (File.Exists(tf))
@@ -29,10 +28,7 @@ namespace IxlaDex
 			this.MinimizeBox = false;
 
 			m_msg = (msg == null) ? "" : msg;
-			if (Enum.IsDefined(typeof(MsgType), type))
-			{
-				m_type = (MsgType)type;
-			}
+			m_type = type;
 
 			InitializeComponent();
 

@@ -382,7 +382,7 @@ namespace IxlaDex
             if (_loc.Length == 0)
             {
                 Log.Instance().writeLog("Lack of SYSTEM:tool_location in Config.ini", Log_Status.Fail);
-                MsgDialog md = new MsgDialog("Error", "Lack of SYSTEM:tool_location in Config.ini", 1);
+                MsgDialog md = new MsgDialog("Error", "Lack of SYSTEM:tool_location in Config.ini", MsgType.ERROR);
                 if (m_mainForm != null)
                 {
                     md.Owner = m_mainForm;
