@@ -64,10 +64,10 @@ namespace IxlaDex
 			this.checkPage_textBoxDeviceID = new System.Windows.Forms.TextBox();
 			this.checkPage_warrantyGroup = new System.Windows.Forms.GroupBox();
 			this.checkPage_textBoxWarranty = new System.Windows.Forms.TextBox();
-			this.checkPage_checkPannelGroup = new System.Windows.Forms.GroupBox();
+			this.checkPage_checkPanelGroup = new System.Windows.Forms.GroupBox();
 			this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-			this.checkPage_noBananaPanel = new System.Windows.Forms.Panel();
-			this.checkPage_noBananaLabel = new System.Windows.Forms.Label();
+			this.checkPage_unknownSdPanel = new System.Windows.Forms.Panel();
+			this.checkPage_unknownSdLabel = new System.Windows.Forms.Label();
 			this.checkPage_noUpdatePanel = new System.Windows.Forms.Panel();
 			this.checkPage_noUpdateLabel = new System.Windows.Forms.Label();
 			this.checkPage_mapUpdatePanel = new System.Windows.Forms.Panel();
@@ -78,7 +78,7 @@ namespace IxlaDex
 			this.checkPage_nextBtn = new System.Windows.Forms.Button();
 			this.pb_checkBanner = new System.Windows.Forms.PictureBox();
 			this.tabPage_key = new System.Windows.Forms.TabPage();
-			this.label2_keyBanner = new System.Windows.Forms.Label();
+			this.label_keyBanner = new System.Windows.Forms.Label();
 			this.btn_buyOnline = new System.Windows.Forms.Button();
 			this.pb_keyBanner = new System.Windows.Forms.PictureBox();
 			this.keyPage_SCIDGroup = new System.Windows.Forms.GroupBox();
@@ -138,7 +138,7 @@ namespace IxlaDex
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
 			this.button_modelMap_next = new System.Windows.Forms.Button();
 			this.tabPage_myMap = new System.Windows.Forms.TabPage();
-			this.tableLayoutPanel_mayMap_L1 = new System.Windows.Forms.TableLayoutPanel();
+			this.tableLayoutPanel_myMap_L1 = new System.Windows.Forms.TableLayoutPanel();
 			this.panel_map2Banner = new System.Windows.Forms.Panel();
 			this.label_myMap_banner = new System.Windows.Forms.Label();
 			this.pb_myMap_banner = new System.Windows.Forms.PictureBox();
@@ -147,8 +147,8 @@ namespace IxlaDex
 			this.label_map2_modelVal = new System.Windows.Forms.Label();
 			this.label_map2_currentMap = new System.Windows.Forms.Label();
 			this.label_map2_currentMapVal = new System.Windows.Forms.Label();
-			this.label_map2_devicdId = new System.Windows.Forms.Label();
-			this.label_map2_devicdIdVal = new System.Windows.Forms.Label();
+			this.label_map2_deviceId = new System.Windows.Forms.Label();
+			this.label_map2_deviceIdVal = new System.Windows.Forms.Label();
 			this.label_map2_UUID = new System.Windows.Forms.Label();
 			this.label_map2_UUIDval = new System.Windows.Forms.Label();
 			this.label_map2_warrantyPeriod = new System.Windows.Forms.Label();
@@ -165,7 +165,7 @@ namespace IxlaDex
 			this.tabPage_myMap_free = new System.Windows.Forms.TabPage();
 			this.listView_myMap_freeMap = new System.Windows.Forms.ListView();
 			this.tabPage_myMap_buy = new System.Windows.Forms.TabPage();
-			this.listView_mapMap_newMap = new System.Windows.Forms.ListView();
+			this.listView_myMap_newMap = new System.Windows.Forms.ListView();
 			this.button_myMap_refresh = new System.Windows.Forms.Button();
 			this.button_myMap_download = new System.Windows.Forms.Button();
 			this.tabPage_Failed = new System.Windows.Forms.TabPage();
@@ -178,11 +178,11 @@ namespace IxlaDex
 			this.button_failedPage_close = new System.Windows.Forms.Button();
 			this.tabPage_unzip = new System.Windows.Forms.TabPage();
 			this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-			this.label_unzup_title = new System.Windows.Forms.Label();
-			this.label9 = new System.Windows.Forms.Label();
+			this.label_unzip_title = new System.Windows.Forms.Label();
+			this.label_unzip_input = new System.Windows.Forms.Label();
 			this.textBox_unzip_inputFile = new System.Windows.Forms.TextBox();
 			this.btn_unzip_browse1 = new System.Windows.Forms.Button();
-			this.label10 = new System.Windows.Forms.Label();
+			this.label_unzip_output = new System.Windows.Forms.Label();
 			this.textBox_unzip_output = new System.Windows.Forms.TextBox();
 			this.button_unzip_start = new System.Windows.Forms.Button();
 			this.label_unzip_Result = new System.Windows.Forms.Label();
@@ -203,9 +203,9 @@ namespace IxlaDex
 			this.tabPage_mapStatus.SuspendLayout();
 			this.checkPage_inforGroup.SuspendLayout();
 			this.checkPage_warrantyGroup.SuspendLayout();
-			this.checkPage_checkPannelGroup.SuspendLayout();
+			this.checkPage_checkPanelGroup.SuspendLayout();
 			this.tableLayoutPanel3.SuspendLayout();
-			this.checkPage_noBananaPanel.SuspendLayout();
+			this.checkPage_unknownSdPanel.SuspendLayout();
 			this.checkPage_noUpdatePanel.SuspendLayout();
 			this.checkPage_mapUpdatePanel.SuspendLayout();
 			this.checkPage_keyUpdatePanel.SuspendLayout();
@@ -220,7 +220,7 @@ namespace IxlaDex
 			this.groupBox_activation_2.SuspendLayout();
 			this.tabPage_modelMap.SuspendLayout();
 			this.tabPage_myMap.SuspendLayout();
-			this.tableLayoutPanel_mayMap_L1.SuspendLayout();
+			this.tableLayoutPanel_myMap_L1.SuspendLayout();
 			this.panel_map2Banner.SuspendLayout();
 			this.tableLayoutPanel9.SuspendLayout();
 			this.panel_myTab.SuspendLayout();
@@ -270,7 +270,7 @@ namespace IxlaDex
 			this.tabControl_main.Size = new System.Drawing.Size(900, 640);
 			this.tabControl_main.SizeMode = System.Windows.Forms.TabSizeMode.Fixed;
 			this.tabControl_main.TabIndex = 0;
-			this.tabControl_main.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
+			this.tabControl_main.SelectedIndexChanged += new System.EventHandler(this.tabControl_main_SelectedIndexChanged);
 			// 
 			// tabPage_welcome
 			// 
@@ -348,7 +348,7 @@ namespace IxlaDex
 			this.comboBox_lang.Name = "comboBox_lang";
 			this.comboBox_lang.Size = new System.Drawing.Size(204, 25);
 			this.comboBox_lang.TabIndex = 1;
-			this.comboBox_lang.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+			this.comboBox_lang.SelectedIndexChanged += new System.EventHandler(this.comboBox_lang_SelectedIndexChanged);
 			// 
 			// tableLayoutPanel4
 			// 
@@ -651,7 +651,7 @@ namespace IxlaDex
 			// 
 			this.tabPage_mapStatus.Controls.Add(this.checkPage_inforGroup);
 			this.tabPage_mapStatus.Controls.Add(this.checkPage_warrantyGroup);
-			this.tabPage_mapStatus.Controls.Add(this.checkPage_checkPannelGroup);
+			this.tabPage_mapStatus.Controls.Add(this.checkPage_checkPanelGroup);
 			this.tabPage_mapStatus.Controls.Add(this.checkPage_nextGroup);
 			this.tabPage_mapStatus.Controls.Add(this.pb_checkBanner);
 			this.tabPage_mapStatus.Location = new System.Drawing.Point(4, 5);
@@ -728,22 +728,22 @@ namespace IxlaDex
 			this.checkPage_textBoxWarranty.Size = new System.Drawing.Size(398, 25);
 			this.checkPage_textBoxWarranty.TabIndex = 0;
 			// 
-			// checkPage_checkPannelGroup
+			// checkPage_checkPanelGroup
 			// 
-			this.checkPage_checkPannelGroup.Controls.Add(this.tableLayoutPanel3);
-			this.checkPage_checkPannelGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			this.checkPage_checkPannelGroup.Location = new System.Drawing.Point(12, 260);
-			this.checkPage_checkPannelGroup.Name = "checkPage_checkPannelGroup";
-			this.checkPage_checkPannelGroup.Size = new System.Drawing.Size(868, 260);
-			this.checkPage_checkPannelGroup.TabIndex = 2;
-			this.checkPage_checkPannelGroup.TabStop = false;
-			this.checkPage_checkPannelGroup.Text = "Map status";
+			this.checkPage_checkPanelGroup.Controls.Add(this.tableLayoutPanel3);
+			this.checkPage_checkPanelGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.checkPage_checkPanelGroup.Location = new System.Drawing.Point(12, 260);
+			this.checkPage_checkPanelGroup.Name = "checkPage_checkPanelGroup";
+			this.checkPage_checkPanelGroup.Size = new System.Drawing.Size(868, 260);
+			this.checkPage_checkPanelGroup.TabIndex = 2;
+			this.checkPage_checkPanelGroup.TabStop = false;
+			this.checkPage_checkPanelGroup.Text = "Map status";
 			// 
 			// tableLayoutPanel3
 			// 
 			this.tableLayoutPanel3.ColumnCount = 1;
 			this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanel3.Controls.Add(this.checkPage_noBananaPanel, 0, 0);
+			this.tableLayoutPanel3.Controls.Add(this.checkPage_unknownSdPanel, 0, 0);
 			this.tableLayoutPanel3.Controls.Add(this.checkPage_noUpdatePanel, 0, 1);
 			this.tableLayoutPanel3.Controls.Add(this.checkPage_mapUpdatePanel, 0, 2);
 			this.tableLayoutPanel3.Controls.Add(this.checkPage_keyUpdatePanel, 0, 3);
@@ -758,26 +758,26 @@ namespace IxlaDex
 			this.tableLayoutPanel3.Size = new System.Drawing.Size(862, 236);
 			this.tableLayoutPanel3.TabIndex = 0;
 			// 
-			// checkPage_noBananaPanel
+			// checkPage_unknownSdPanel
 			// 
-			this.checkPage_noBananaPanel.Controls.Add(this.checkPage_noBananaLabel);
-			this.checkPage_noBananaPanel.BackColor = System.Drawing.Color.LightGray;
-			this.checkPage_noBananaPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.checkPage_noBananaPanel.Location = new System.Drawing.Point(3, 3);
-			this.checkPage_noBananaPanel.Name = "checkPage_noBananaPanel";
-			this.checkPage_noBananaPanel.Size = new System.Drawing.Size(850, 52);
-			this.checkPage_noBananaPanel.TabIndex = 0;
+			this.checkPage_unknownSdPanel.Controls.Add(this.checkPage_unknownSdLabel);
+			this.checkPage_unknownSdPanel.BackColor = System.Drawing.Color.LightGray;
+			this.checkPage_unknownSdPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.checkPage_unknownSdPanel.Location = new System.Drawing.Point(3, 3);
+			this.checkPage_unknownSdPanel.Name = "checkPage_unknownSdPanel";
+			this.checkPage_unknownSdPanel.Size = new System.Drawing.Size(850, 52);
+			this.checkPage_unknownSdPanel.TabIndex = 0;
 			// 
-			// checkPage_noBananaLabel
+			// checkPage_unknownSdLabel
 			// 
-			this.checkPage_noBananaLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.checkPage_noBananaLabel.ForeColor = System.Drawing.Color.SlateGray;
-			this.checkPage_noBananaLabel.Location = new System.Drawing.Point(0, 0);
-			this.checkPage_noBananaLabel.Name = "checkPage_noBananaLabel";
-			this.checkPage_noBananaLabel.Size = new System.Drawing.Size(850, 52);
-			this.checkPage_noBananaLabel.TabIndex = 0;
-			this.checkPage_noBananaLabel.Text = "Unknown SD card / USB";
-			this.checkPage_noBananaLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.checkPage_unknownSdLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.checkPage_unknownSdLabel.ForeColor = System.Drawing.Color.SlateGray;
+			this.checkPage_unknownSdLabel.Location = new System.Drawing.Point(0, 0);
+			this.checkPage_unknownSdLabel.Name = "checkPage_unknownSdLabel";
+			this.checkPage_unknownSdLabel.Size = new System.Drawing.Size(850, 52);
+			this.checkPage_unknownSdLabel.TabIndex = 0;
+			this.checkPage_unknownSdLabel.Text = "Unknown SD card / USB";
+			this.checkPage_unknownSdLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
 			// checkPage_noUpdatePanel
 			// 
@@ -865,7 +865,7 @@ namespace IxlaDex
 			this.checkPage_nextBtn.TabIndex = 0;
 			this.checkPage_nextBtn.Text = "Next";
 			this.checkPage_nextBtn.UseVisualStyleBackColor = false;
-			this.checkPage_nextBtn.Click += new System.EventHandler(this.checkPage_nextBtn_Click_1);
+			this.checkPage_nextBtn.Click += new System.EventHandler(this.checkPage_nextBtn_Click);
 			// 
 			// pb_checkBanner
 			// 
@@ -879,7 +879,7 @@ namespace IxlaDex
 			// 
 			// tabPage_key
 			// 
-			this.tabPage_key.Controls.Add(this.label2_keyBanner);
+			this.tabPage_key.Controls.Add(this.label_keyBanner);
 			this.tabPage_key.Controls.Add(this.btn_buyOnline);
 			this.tabPage_key.Controls.Add(this.pb_keyBanner);
 			this.tabPage_key.Controls.Add(this.keyPage_SCIDGroup);
@@ -890,15 +890,15 @@ namespace IxlaDex
 			this.tabPage_key.Text = "Key";
 			this.tabPage_key.UseVisualStyleBackColor = true;
 			// 
-			// label2_keyBanner
+			// label_keyBanner
 			// 
-			this.label2_keyBanner.BackColor = System.Drawing.Color.Transparent;
-			this.label2_keyBanner.Font = new System.Drawing.Font("Microsoft JhengHei", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
-			this.label2_keyBanner.Location = new System.Drawing.Point(20, 20);
-			this.label2_keyBanner.Name = "label2_keyBanner";
-			this.label2_keyBanner.Size = new System.Drawing.Size(640, 110);
-			this.label2_keyBanner.TabIndex = 0;
-			this.label2_keyBanner.Text = "Please input the secret code";
+			this.label_keyBanner.BackColor = System.Drawing.Color.Transparent;
+			this.label_keyBanner.Font = new System.Drawing.Font("Microsoft JhengHei", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
+			this.label_keyBanner.Location = new System.Drawing.Point(20, 20);
+			this.label_keyBanner.Name = "label_keyBanner";
+			this.label_keyBanner.Size = new System.Drawing.Size(640, 110);
+			this.label_keyBanner.TabIndex = 0;
+			this.label_keyBanner.Text = "Please input the secret code";
 			// 
 			// btn_buyOnline
 			// 
@@ -1189,7 +1189,7 @@ namespace IxlaDex
 			this.button_finishPage_close.TabIndex = 5;
 			this.button_finishPage_close.Text = "Close";
 			this.button_finishPage_close.UseVisualStyleBackColor = false;
-			this.button_finishPage_close.Click += new System.EventHandler(this.copyPage_updateFinishBtn_Click);
+			this.button_finishPage_close.Click += new System.EventHandler(this.button_finishPage_close_Click);
 			// 
 			// tabPage_activation
 			// 
@@ -1271,7 +1271,7 @@ namespace IxlaDex
 			this.textBox_activation_deviceId.Name = "textBox_activation_deviceId";
 			this.textBox_activation_deviceId.Size = new System.Drawing.Size(360, 25);
 			this.textBox_activation_deviceId.TabIndex = 3;
-			this.textBox_activation_deviceId.TextChanged += new System.EventHandler(this.Flash2Page_deviceId_TextChanged);
+			this.textBox_activation_deviceId.TextChanged += new System.EventHandler(this.textBox_activation_deviceId_TextChanged);
 			// 
 			// label1
 			// 
@@ -1503,7 +1503,7 @@ namespace IxlaDex
 			// 
 			// tabPage_myMap
 			// 
-			this.tabPage_myMap.Controls.Add(this.tableLayoutPanel_mayMap_L1);
+			this.tabPage_myMap.Controls.Add(this.tableLayoutPanel_myMap_L1);
 			this.tabPage_myMap.Location = new System.Drawing.Point(4, 5);
 			this.tabPage_myMap.Name = "tabPage_myMap";
 			this.tabPage_myMap.Padding = new System.Windows.Forms.Padding(3);
@@ -1511,30 +1511,30 @@ namespace IxlaDex
 			this.tabPage_myMap.Text = "My map";
 			this.tabPage_myMap.UseVisualStyleBackColor = true;
 			// 
-			// tableLayoutPanel_mayMap_L1
+			// tableLayoutPanel_myMap_L1
 			// 
-			this.tableLayoutPanel_mayMap_L1.ColumnCount = 3;
-			this.tableLayoutPanel_mayMap_L1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanel_mayMap_L1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 190F));
-			this.tableLayoutPanel_mayMap_L1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 190F));
-			this.tableLayoutPanel_mayMap_L1.Controls.Add(this.panel_map2Banner, 0, 0);
-			this.tableLayoutPanel_mayMap_L1.Controls.Add(this.panel_myTab, 0, 1);
-			this.tableLayoutPanel_mayMap_L1.Controls.Add(this.tabControl_myMap, 0, 2);
-			this.tableLayoutPanel_mayMap_L1.Controls.Add(this.button_myMap_refresh, 1, 3);
-			this.tableLayoutPanel_mayMap_L1.Controls.Add(this.button_myMap_download, 2, 3);
-			this.tableLayoutPanel_mayMap_L1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tableLayoutPanel_mayMap_L1.Location = new System.Drawing.Point(3, 3);
-			this.tableLayoutPanel_mayMap_L1.Name = "tableLayoutPanel_mayMap_L1";
-			this.tableLayoutPanel_mayMap_L1.RowCount = 4;
-			this.tableLayoutPanel_mayMap_L1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 160F));
-			this.tableLayoutPanel_mayMap_L1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 48F));
-			this.tableLayoutPanel_mayMap_L1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanel_mayMap_L1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 64F));
-			this.tableLayoutPanel_mayMap_L1.Size = new System.Drawing.Size(886, 625);
-			this.tableLayoutPanel_mayMap_L1.TabIndex = 0;
-			this.tableLayoutPanel_mayMap_L1.SetColumnSpan(this.panel_map2Banner, 3);
-			this.tableLayoutPanel_mayMap_L1.SetColumnSpan(this.panel_myTab, 3);
-			this.tableLayoutPanel_mayMap_L1.SetColumnSpan(this.tabControl_myMap, 3);
+			this.tableLayoutPanel_myMap_L1.ColumnCount = 3;
+			this.tableLayoutPanel_myMap_L1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanel_myMap_L1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 190F));
+			this.tableLayoutPanel_myMap_L1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 190F));
+			this.tableLayoutPanel_myMap_L1.Controls.Add(this.panel_map2Banner, 0, 0);
+			this.tableLayoutPanel_myMap_L1.Controls.Add(this.panel_myTab, 0, 1);
+			this.tableLayoutPanel_myMap_L1.Controls.Add(this.tabControl_myMap, 0, 2);
+			this.tableLayoutPanel_myMap_L1.Controls.Add(this.button_myMap_refresh, 1, 3);
+			this.tableLayoutPanel_myMap_L1.Controls.Add(this.button_myMap_download, 2, 3);
+			this.tableLayoutPanel_myMap_L1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel_myMap_L1.Location = new System.Drawing.Point(3, 3);
+			this.tableLayoutPanel_myMap_L1.Name = "tableLayoutPanel_myMap_L1";
+			this.tableLayoutPanel_myMap_L1.RowCount = 4;
+			this.tableLayoutPanel_myMap_L1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 160F));
+			this.tableLayoutPanel_myMap_L1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 48F));
+			this.tableLayoutPanel_myMap_L1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanel_myMap_L1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 64F));
+			this.tableLayoutPanel_myMap_L1.Size = new System.Drawing.Size(886, 625);
+			this.tableLayoutPanel_myMap_L1.TabIndex = 0;
+			this.tableLayoutPanel_myMap_L1.SetColumnSpan(this.panel_map2Banner, 3);
+			this.tableLayoutPanel_myMap_L1.SetColumnSpan(this.panel_myTab, 3);
+			this.tableLayoutPanel_myMap_L1.SetColumnSpan(this.tabControl_myMap, 3);
 			// 
 			// panel_map2Banner
 			// 
@@ -1577,8 +1577,8 @@ namespace IxlaDex
 			this.tableLayoutPanel9.Controls.Add(this.label_map2_modelVal, 1, 0);
 			this.tableLayoutPanel9.Controls.Add(this.label_map2_currentMap, 0, 1);
 			this.tableLayoutPanel9.Controls.Add(this.label_map2_currentMapVal, 1, 1);
-			this.tableLayoutPanel9.Controls.Add(this.label_map2_devicdId, 0, 2);
-			this.tableLayoutPanel9.Controls.Add(this.label_map2_devicdIdVal, 1, 2);
+			this.tableLayoutPanel9.Controls.Add(this.label_map2_deviceId, 0, 2);
+			this.tableLayoutPanel9.Controls.Add(this.label_map2_deviceIdVal, 1, 2);
 			this.tableLayoutPanel9.Controls.Add(this.label_map2_UUID, 0, 3);
 			this.tableLayoutPanel9.Controls.Add(this.label_map2_UUIDval, 1, 3);
 			this.tableLayoutPanel9.Controls.Add(this.label_map2_warrantyPeriod, 0, 4);
@@ -1632,23 +1632,23 @@ namespace IxlaDex
 			this.label_map2_currentMapVal.Text = "-";
 			this.label_map2_currentMapVal.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// label_map2_devicdId
+			// label_map2_deviceId
 			// 
-			this.label_map2_devicdId.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.label_map2_devicdId.Name = "label_map2_devicdId";
-			this.label_map2_devicdId.Size = new System.Drawing.Size(100, 30);
-			this.label_map2_devicdId.TabIndex = 4;
-			this.label_map2_devicdId.Text = "Device ID";
-			this.label_map2_devicdId.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.label_map2_deviceId.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.label_map2_deviceId.Name = "label_map2_deviceId";
+			this.label_map2_deviceId.Size = new System.Drawing.Size(100, 30);
+			this.label_map2_deviceId.TabIndex = 4;
+			this.label_map2_deviceId.Text = "Device ID";
+			this.label_map2_deviceId.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// label_map2_devicdIdVal
+			// label_map2_deviceIdVal
 			// 
-			this.label_map2_devicdIdVal.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.label_map2_devicdIdVal.Name = "label_map2_devicdIdVal";
-			this.label_map2_devicdIdVal.Size = new System.Drawing.Size(100, 30);
-			this.label_map2_devicdIdVal.TabIndex = 5;
-			this.label_map2_devicdIdVal.Text = "-";
-			this.label_map2_devicdIdVal.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.label_map2_deviceIdVal.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.label_map2_deviceIdVal.Name = "label_map2_deviceIdVal";
+			this.label_map2_deviceIdVal.Size = new System.Drawing.Size(100, 30);
+			this.label_map2_deviceIdVal.TabIndex = 5;
+			this.label_map2_deviceIdVal.Text = "-";
+			this.label_map2_deviceIdVal.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// label_map2_UUID
 			// 
@@ -1823,7 +1823,7 @@ namespace IxlaDex
 			// 
 			// tabPage_myMap_buy
 			// 
-			this.tabPage_myMap_buy.Controls.Add(this.listView_mapMap_newMap);
+			this.tabPage_myMap_buy.Controls.Add(this.listView_myMap_newMap);
 			this.tabPage_myMap_buy.Location = new System.Drawing.Point(4, 22);
 			this.tabPage_myMap_buy.Name = "tabPage_myMap_buy";
 			this.tabPage_myMap_buy.Padding = new System.Windows.Forms.Padding(3);
@@ -1831,23 +1831,23 @@ namespace IxlaDex
 			this.tabPage_myMap_buy.Text = "New maps";
 			this.tabPage_myMap_buy.UseVisualStyleBackColor = true;
 			// 
-			// listView_mapMap_newMap
+			// listView_myMap_newMap
 			// 
-			this.listView_mapMap_newMap.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.listView_mapMap_newMap.FullRowSelect = true;
-			this.listView_mapMap_newMap.HideSelection = true;
-			this.listView_mapMap_newMap.Location = new System.Drawing.Point(3, 3);
-			this.listView_mapMap_newMap.MultiSelect = false;
-			this.listView_mapMap_newMap.Name = "listView_mapMap_newMap";
-			this.listView_mapMap_newMap.Size = new System.Drawing.Size(866, 331);
-			this.listView_mapMap_newMap.TabIndex = 0;
-			this.listView_mapMap_newMap.UseCompatibleStateImageBehavior = false;
-			this.listView_mapMap_newMap.View = System.Windows.Forms.View.Details;
-			this.listView_mapMap_newMap.Click += new System.EventHandler(this.listView_newMap_Click);
-			this.listView_mapMap_newMap.SelectedIndexChanged += new System.EventHandler(this.listView_newMap_SelectedIndexChanged);
-			this.listView_mapMap_newMap.DrawColumnHeader += new System.Windows.Forms.DrawListViewColumnHeaderEventHandler(this.listView_freeMap_DrawColumnHeader);
-			this.listView_mapMap_newMap.DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(this.listView_freeMap_DrawItem);
-			this.listView_mapMap_newMap.DrawSubItem += new System.Windows.Forms.DrawListViewSubItemEventHandler(this.listView_freeMap_DrawSubItem);
+			this.listView_myMap_newMap.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.listView_myMap_newMap.FullRowSelect = true;
+			this.listView_myMap_newMap.HideSelection = true;
+			this.listView_myMap_newMap.Location = new System.Drawing.Point(3, 3);
+			this.listView_myMap_newMap.MultiSelect = false;
+			this.listView_myMap_newMap.Name = "listView_myMap_newMap";
+			this.listView_myMap_newMap.Size = new System.Drawing.Size(866, 331);
+			this.listView_myMap_newMap.TabIndex = 0;
+			this.listView_myMap_newMap.UseCompatibleStateImageBehavior = false;
+			this.listView_myMap_newMap.View = System.Windows.Forms.View.Details;
+			this.listView_myMap_newMap.Click += new System.EventHandler(this.listView_newMap_Click);
+			this.listView_myMap_newMap.SelectedIndexChanged += new System.EventHandler(this.listView_newMap_SelectedIndexChanged);
+			this.listView_myMap_newMap.DrawColumnHeader += new System.Windows.Forms.DrawListViewColumnHeaderEventHandler(this.listView_freeMap_DrawColumnHeader);
+			this.listView_myMap_newMap.DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(this.listView_freeMap_DrawItem);
+			this.listView_myMap_newMap.DrawSubItem += new System.Windows.Forms.DrawListViewSubItemEventHandler(this.listView_freeMap_DrawSubItem);
 			// 
 			// button_myMap_refresh
 			// 
@@ -1990,11 +1990,11 @@ namespace IxlaDex
 			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 180F));
 			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 160F));
-			this.tableLayoutPanel2.Controls.Add(this.label_unzup_title, 0, 0);
-			this.tableLayoutPanel2.Controls.Add(this.label9, 0, 1);
+			this.tableLayoutPanel2.Controls.Add(this.label_unzip_title, 0, 0);
+			this.tableLayoutPanel2.Controls.Add(this.label_unzip_input, 0, 1);
 			this.tableLayoutPanel2.Controls.Add(this.textBox_unzip_inputFile, 1, 1);
 			this.tableLayoutPanel2.Controls.Add(this.btn_unzip_browse1, 2, 1);
-			this.tableLayoutPanel2.Controls.Add(this.label10, 0, 2);
+			this.tableLayoutPanel2.Controls.Add(this.label_unzip_output, 0, 2);
 			this.tableLayoutPanel2.Controls.Add(this.textBox_unzip_output, 1, 2);
 			this.tableLayoutPanel2.Controls.Add(this.button_unzip_start, 2, 3);
 			this.tableLayoutPanel2.Controls.Add(this.label_unzip_Result, 0, 4);
@@ -2009,27 +2009,27 @@ namespace IxlaDex
 			this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tableLayoutPanel2.Size = new System.Drawing.Size(886, 625);
 			this.tableLayoutPanel2.TabIndex = 0;
-			this.tableLayoutPanel2.SetColumnSpan(this.label_unzup_title, 3);
+			this.tableLayoutPanel2.SetColumnSpan(this.label_unzip_title, 3);
 			this.tableLayoutPanel2.SetColumnSpan(this.label_unzip_Result, 3);
 			// 
-			// label_unzup_title
+			// label_unzip_title
 			// 
-			this.label_unzup_title.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.label_unzup_title.Font = new System.Drawing.Font("Microsoft JhengHei", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
-			this.label_unzup_title.Name = "label_unzup_title";
-			this.label_unzup_title.Size = new System.Drawing.Size(100, 30);
-			this.label_unzup_title.TabIndex = 0;
-			this.label_unzup_title.Text = "Unzip";
-			this.label_unzup_title.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.label_unzip_title.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.label_unzip_title.Font = new System.Drawing.Font("Microsoft JhengHei", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
+			this.label_unzip_title.Name = "label_unzip_title";
+			this.label_unzip_title.Size = new System.Drawing.Size(100, 30);
+			this.label_unzip_title.TabIndex = 0;
+			this.label_unzip_title.Text = "Unzip";
+			this.label_unzip_title.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// label9
+			// label_unzip_input
 			// 
-			this.label9.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.label9.Name = "label9";
-			this.label9.Size = new System.Drawing.Size(100, 30);
-			this.label9.TabIndex = 1;
-			this.label9.Text = "Input file";
-			this.label9.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.label_unzip_input.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.label_unzip_input.Name = "label_unzip_input";
+			this.label_unzip_input.Size = new System.Drawing.Size(100, 30);
+			this.label_unzip_input.TabIndex = 1;
+			this.label_unzip_input.Text = "Input file";
+			this.label_unzip_input.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// textBox_unzip_inputFile
 			// 
@@ -2053,14 +2053,14 @@ namespace IxlaDex
 			this.btn_unzip_browse1.UseVisualStyleBackColor = false;
 			this.btn_unzip_browse1.Click += new System.EventHandler(this.btn_unzip_browse1_Click);
 			// 
-			// label10
+			// label_unzip_output
 			// 
-			this.label10.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.label10.Name = "label10";
-			this.label10.Size = new System.Drawing.Size(100, 30);
-			this.label10.TabIndex = 4;
-			this.label10.Text = "Output folder";
-			this.label10.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.label_unzip_output.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.label_unzip_output.Name = "label_unzip_output";
+			this.label_unzip_output.Size = new System.Drawing.Size(100, 30);
+			this.label_unzip_output.TabIndex = 4;
+			this.label_unzip_output.Text = "Output folder";
+			this.label_unzip_output.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// textBox_unzip_output
 			// 
@@ -2143,12 +2143,12 @@ namespace IxlaDex
 			this.checkPage_inforGroup.PerformLayout();
 			this.checkPage_warrantyGroup.ResumeLayout(false);
 			this.checkPage_warrantyGroup.PerformLayout();
-			this.checkPage_checkPannelGroup.ResumeLayout(false);
-			this.checkPage_checkPannelGroup.PerformLayout();
+			this.checkPage_checkPanelGroup.ResumeLayout(false);
+			this.checkPage_checkPanelGroup.PerformLayout();
 			this.tableLayoutPanel3.ResumeLayout(false);
 			this.tableLayoutPanel3.PerformLayout();
-			this.checkPage_noBananaPanel.ResumeLayout(false);
-			this.checkPage_noBananaPanel.PerformLayout();
+			this.checkPage_unknownSdPanel.ResumeLayout(false);
+			this.checkPage_unknownSdPanel.PerformLayout();
 			this.checkPage_noUpdatePanel.ResumeLayout(false);
 			this.checkPage_noUpdatePanel.PerformLayout();
 			this.checkPage_mapUpdatePanel.ResumeLayout(false);
@@ -2177,8 +2177,8 @@ namespace IxlaDex
 			this.tabPage_modelMap.PerformLayout();
 			this.tabPage_myMap.ResumeLayout(false);
 			this.tabPage_myMap.PerformLayout();
-			this.tableLayoutPanel_mayMap_L1.ResumeLayout(false);
-			this.tableLayoutPanel_mayMap_L1.PerformLayout();
+			this.tableLayoutPanel_myMap_L1.ResumeLayout(false);
+			this.tableLayoutPanel_myMap_L1.PerformLayout();
 			this.panel_map2Banner.ResumeLayout(false);
 			this.panel_map2Banner.PerformLayout();
 			this.tableLayoutPanel9.ResumeLayout(false);

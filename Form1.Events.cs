@@ -105,7 +105,7 @@ namespace IxlaDex
             return bSuccess;
         }
 
-        private void checkPage_nextBtn_Click_1(object sender, EventArgs e)
+        private void checkPage_nextBtn_Click(object sender, EventArgs e)
         {
             setButtonEnable(checkPage_nextBtn, false);
             // Models with separate downloads let the user pick a map on page 6. Others download
@@ -148,7 +148,7 @@ namespace IxlaDex
                     break;
                 // Activation only downloads here. Keys are fetched on the key page (3), and
                 // copying happens after that.
-                case SD.MAP_STATE.NEED_ACTIVATE____________:
+                case SD.MAP_STATE.NEED_ACTIVATE:
                     {
                         b = dlAndUnzipForm(url, model);
                         if (b)
@@ -361,7 +361,7 @@ namespace IxlaDex
         {
             tabControl_main.SelectedIndex = (int)Page.FINISH_PAGE;
         }
-        private void copyPage_updateFinishBtn_Click(object sender, EventArgs e)
+        private void button_finishPage_close_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -540,7 +540,7 @@ namespace IxlaDex
         {
             try
             {
-                string url = Utility.Instance.getBuyOnlineUserManul();
+                string url = Utility.Instance.getBuyOnlineUserManual();
                 if (url.Length > 0)
                 {
                     // Opens the link with the system's default handler. A Win32Exception, such as
@@ -600,7 +600,7 @@ namespace IxlaDex
             {
             }
         }
-        private void Flash2Page_deviceId_TextChanged(object sender, EventArgs e)
+        private void textBox_activation_deviceId_TextChanged(object sender, EventArgs e)
         {
             // Assigning Text moves the caret, so it is put back at the end after the spaces are
             // removed.
@@ -738,23 +738,23 @@ namespace IxlaDex
                         if (fi.Length > 10)
                         {
                             Utility.Instance.RemovableAndroid5 = true;
-                            string invalidPinf5 = rootpath + "\\Polnav6\\pinfo.txt";
+                            string invalidPinfo5 = rootpath + "\\Polnav6\\pinfo.txt";
 
                             try
                             {
-                                if (File.Exists(invalidPinf5) == false)
+                                if (File.Exists(invalidPinfo5) == false)
                                 {
-                                    File.Copy(validPinfo5, invalidPinf5, true);
+                                    File.Copy(validPinfo5, invalidPinfo5, true);
                                 }
 
                                 //have to avoid the unconsistent of pinfo.txt and f.d (for that demo unit problem)
-                                invalidPinf5 = rootpath + "\\Polnav6\\User\\f.d";
+                                invalidPinfo5 = rootpath + "\\Polnav6\\User\\f.d";
                                 // f.d is copied only with a valid (more than 10 bytes) source, and
                                 // only if no copy exists yet, so it stays paired with the
                                 // pinfo.txt copied above.
-                                if (File.Exists(validFd5) && (new FileInfo(validFd5).Length > 10) && (File.Exists(invalidPinf5) == false))
+                                if (File.Exists(validFd5) && (new FileInfo(validFd5).Length > 10) && (File.Exists(invalidPinfo5) == false))
                                 {
-                                    File.Copy(validFd5, invalidPinf5, true);
+                                    File.Copy(validFd5, invalidPinfo5, true);
                                 }
 
                             }
@@ -813,19 +813,19 @@ namespace IxlaDex
         {
             // Deletes the pinfo.txt and f.d copies at the drive root that detection places there.
             // Any file error is ignored.
-            string invalidPinf5 = Utility.Instance.ExtDrive + "\\Polnav6\\pinfo.txt";
+            string invalidPinfo5 = Utility.Instance.ExtDrive + "\\Polnav6\\pinfo.txt";
             try
             {
-                if (File.Exists(invalidPinf5))
+                if (File.Exists(invalidPinfo5))
                 {
-                    File.Delete(invalidPinf5);
+                    File.Delete(invalidPinfo5);
                 }
 
                 //have to avoid the unconsistent of pinfo.txt and f.d (for that demo unit problem)
-                invalidPinf5 = Utility.Instance.ExtDrive + "\\Polnav6\\User\\f.d";
-                if (File.Exists(invalidPinf5))
+                invalidPinfo5 = Utility.Instance.ExtDrive + "\\Polnav6\\User\\f.d";
+                if (File.Exists(invalidPinfo5))
                 {
-                    File.Delete(invalidPinf5);
+                    File.Delete(invalidPinfo5);
                 }
             }
             catch (Exception) { }
@@ -873,13 +873,13 @@ namespace IxlaDex
             // stays enabled with an empty URI, and m_map keeps its earlier value.
             setButtonEnable(button_myMap_download, true);
             m_downloadMapUri = "";
-            if (listView_mapMap_newMap.SelectedItems.Count == 0)
+            if (listView_myMap_newMap.SelectedItems.Count == 0)
             {
                 setButtonEnable(button_myMap_download, false);
                 return;
             }
-            string m_name = listView_mapMap_newMap.SelectedItems[0].SubItems[1].Text;
-            string m_version = listView_mapMap_newMap.SelectedItems[0].SubItems[2].Text;
+            string mapName = listView_myMap_newMap.SelectedItems[0].SubItems[1].Text;
+            string mapVersion = listView_myMap_newMap.SelectedItems[0].SubItems[2].Text;
             if (Device_Info.NeedBuyMapList == null)
             {
                 return;
@@ -889,7 +889,7 @@ namespace IxlaDex
                 // The name must match exactly, but the version only needs to appear inside the
                 // version column. For example, "6.2 beta" matches map_version "6.2". The first
                 // match in list order wins.
-                if (map.map_name.Equals(m_name) && m_version.IndexOf(map.map_version) >= 0)
+                if (map.map_name.Equals(mapName) && mapVersion.IndexOf(map.map_version) >= 0)
                 {
                     m_downloadMapUri = map.map_file;
                     m_map = map;        // The current map information selected from UI
@@ -906,15 +906,15 @@ namespace IxlaDex
                 setButtonEnable(button_myMap_download, false);
                 return;
             }
-            string m_name = listView_myMap_freeMap.SelectedItems[0].SubItems[1].Text;
-            string m_version = listView_myMap_freeMap.SelectedItems[0].SubItems[2].Text;
+            string mapName = listView_myMap_freeMap.SelectedItems[0].SubItems[1].Text;
+            string mapVersion = listView_myMap_freeMap.SelectedItems[0].SubItems[2].Text;
             if (Device_Info.FreeMapList == null)
             {
                 return;
             }
             foreach (Map map in Device_Info.FreeMapList)
             {
-                if (map.map_name.Equals(m_name) && m_version.IndexOf(map.map_version) >= 0)
+                if (map.map_name.Equals(mapName) && mapVersion.IndexOf(map.map_version) >= 0)
                 {
                     m_downloadMapUri = map.map_file;
                     m_map = map;        // The current map information selected from UI
@@ -978,11 +978,11 @@ namespace IxlaDex
             {
                 return;
             }
-            string m_name = listView_modelMap.SelectedItems[0].SubItems[1].Text;
-            string m_version = listView_modelMap.SelectedItems[0].SubItems[2].Text;
+            string mapName = listView_modelMap.SelectedItems[0].SubItems[1].Text;
+            string mapVersion = listView_modelMap.SelectedItems[0].SubItems[2].Text;
             foreach (Map map in Device_Info.ModelSeparatedMapList)
             {
-                if (map.map_name.Equals(m_name) && m_version.IndexOf(map.map_version) >= 0)
+                if (map.map_name.Equals(mapName) && mapVersion.IndexOf(map.map_version) >= 0)
                 {
                     m_downloadMapUri = map.map_file;
                     m_map = map;
@@ -1004,9 +1004,9 @@ namespace IxlaDex
 
         private void init_tabPage_unzip()
         {
-            label_unzup_title.Text = Tr.Instance.text("TR_UnzipTitle");
-            label9.Text = Tr.Instance.text("TR_UnzipInput");
-            label10.Text = Tr.Instance.text("TR_UnzipOutput");
+            label_unzip_title.Text = Tr.Instance.text("TR_UnzipTitle");
+            label_unzip_input.Text = Tr.Instance.text("TR_UnzipInput");
+            label_unzip_output.Text = Tr.Instance.text("TR_UnzipOutput");
             btn_unzip_browse1.Text = Tr.Instance.text("TR_Browse");
             button_unzip_start.Text = Tr.Instance.text("TR_Start");
             label_unzip_Result.Text = "";
@@ -1029,7 +1029,7 @@ namespace IxlaDex
             label_unzip_Result.Text = Tr.Instance.text(b ? "TR_UnzipOK" : "TR_UnzipFail");
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboBox_lang_SelectedIndexChanged(object sender, EventArgs e)
         {
             Utility.Instance.SetCookie("LANG", comboBox_lang.SelectedIndex.ToString());
             reinitUIbyLang();
@@ -1072,21 +1072,21 @@ namespace IxlaDex
         private void label_map2Tab2_Click(object sender, EventArgs e)
         {
             //更新背景圖
-            string imgge_path = Application.StartupPath + "\\Images\\tab_right_selected.png";
+            string image_path = Application.StartupPath + "\\Images\\tab_right_selected.png";
             // A missing image file leaves the current tab picture unchanged.
-            if (File.Exists(imgge_path))
+            if (File.Exists(image_path))
             {
                 if (pb_myMapTab2.Image != null)
                     pb_myMapTab2.Image.Dispose();
-                pb_myMapTab2.Image = System.Drawing.Image.FromFile(imgge_path);
+                pb_myMapTab2.Image = System.Drawing.Image.FromFile(image_path);
             }
 
-            imgge_path = Application.StartupPath + "\\Images\\tab_no_selected.png";
-            if (File.Exists(imgge_path))
+            image_path = Application.StartupPath + "\\Images\\tab_no_selected.png";
+            if (File.Exists(image_path))
             {
                 if (pb_myMapTab1.Image != null)
                     pb_myMapTab1.Image.Dispose();
-                pb_myMapTab1.Image = System.Drawing.Image.FromFile(imgge_path);
+                pb_myMapTab1.Image = System.Drawing.Image.FromFile(image_path);
             }
             
             tabControl_maps_selected((int)MapTab.PURCHASE);
@@ -1097,7 +1097,7 @@ namespace IxlaDex
             {
                 item.Selected = false;
             }
-            foreach (ListViewItem item in listView_mapMap_newMap.Items)
+            foreach (ListViewItem item in listView_myMap_newMap.Items)
             {
                 item.Selected = false;
             }
@@ -1106,20 +1106,20 @@ namespace IxlaDex
         private void label_map2Tab1_Click(object sender, EventArgs e)
         {
             //更新背景圖
-            string imgge_path = Application.StartupPath + "\\Images\\tab_left_selected.png";
-            if (File.Exists(imgge_path))
+            string image_path = Application.StartupPath + "\\Images\\tab_left_selected.png";
+            if (File.Exists(image_path))
             {
                 if (pb_myMapTab1.Image != null)
                     pb_myMapTab1.Image.Dispose();
-                pb_myMapTab1.Image = System.Drawing.Image.FromFile(imgge_path);
+                pb_myMapTab1.Image = System.Drawing.Image.FromFile(image_path);
             }
 
-            imgge_path = Application.StartupPath + "\\Images\\tab_no_selected.png";
-            if (File.Exists(imgge_path))
+            image_path = Application.StartupPath + "\\Images\\tab_no_selected.png";
+            if (File.Exists(image_path))
             {
                 if (pb_myMapTab2.Image != null)
                     pb_myMapTab2.Image.Dispose();
-                pb_myMapTab2.Image = System.Drawing.Image.FromFile(imgge_path);
+                pb_myMapTab2.Image = System.Drawing.Image.FromFile(image_path);
             }
 
             tabControl_maps_selected((int)MapTab.FREE);
@@ -1130,7 +1130,7 @@ namespace IxlaDex
             {
                 item.Selected = false;
             }
-            foreach (ListViewItem item in listView_mapMap_newMap.Items)
+            foreach (ListViewItem item in listView_myMap_newMap.Items)
             {
                 item.Selected = false;
             }

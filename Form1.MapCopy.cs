@@ -393,7 +393,7 @@ namespace IxlaDex
                 if ((m_accountId > 0) && (m_map != null))
                 {
                     m_errorNo = 0;
-                    m_web.MtxAddDownloadbleMap(m_server, m_accountId, Utility.Instance.Model, Utility.Instance.UUID, m_map.map_name, m_map.map_file, m_map.map_version, ref m_errorNo);
+                    m_web.MtxAddDownloadableMap(m_server, m_accountId, Utility.Instance.Model, Utility.Instance.UUID, m_map.map_name, m_map.map_file, m_map.map_version, ref m_errorNo);
                 }
 
                 if (m_errorNo == 0)
@@ -516,7 +516,7 @@ namespace IxlaDex
         /// </summary>
         private void setCheckPageHighlight(int item)
         {
-            selectCheckPageMsgColor(checkPage_noBananaPanel, checkPage_noBananaLabel, false);
+            selectCheckPageMsgColor(checkPage_unknownSdPanel, checkPage_unknownSdLabel, false);
             selectCheckPageMsgColor(checkPage_noUpdatePanel, checkPage_noUpdateLabel, false);
             selectCheckPageMsgColor(checkPage_mapUpdatePanel, checkPage_mapUpdateLabel, false);
             selectCheckPageMsgColor(checkPage_keyUpdatePanel, checkPage_keyUpdateLabel, false);
@@ -524,7 +524,7 @@ namespace IxlaDex
             switch (item)
             {
                 case 0:
-                    selectCheckPageMsgColor(checkPage_noBananaPanel, checkPage_noBananaLabel, true);
+                    selectCheckPageMsgColor(checkPage_unknownSdPanel, checkPage_unknownSdLabel, true);
                     break;
                 case 1:
                     selectCheckPageMsgColor(checkPage_noUpdatePanel, checkPage_noUpdateLabel, true);
@@ -725,12 +725,12 @@ namespace IxlaDex
                         DirectoryInfo[] Dirs = srcDirInfo.GetDirectories();
                         foreach (DirectoryInfo Dir in Dirs)
                         {
-                            string srcFloder = src + "\\" + Dir.Name;
-                            string dstFloder = Utility.Instance.ExtDrive + Dir.Name;
-                            Log.Instance().writeLog("copyMapKeyToSD(start) src=" + srcFloder + ", dst=" + dstFloder, Log_Status.Info);
+                            string srcFolder = src + "\\" + Dir.Name;
+                            string dstFolder = Utility.Instance.ExtDrive + Dir.Name;
+                            Log.Instance().writeLog("copyMapKeyToSD(start) src=" + srcFolder + ", dst=" + dstFolder, Log_Status.Info);
                             bool bStopPoi = false;
                             bool bStopPin = true;
-                            CopyForm copyForm = new CopyForm(srcFloder, dstFloder, bStopPin, bStopPoi);
+                            CopyForm copyForm = new CopyForm(srcFolder, dstFolder, bStopPin, bStopPoi);
                             copyForm.Owner = this;
                             copyForm.Title = "Copy Map to SD/USB";
 
@@ -788,7 +788,7 @@ namespace IxlaDex
                     string platform = "";
                     string uuid = "";
                     string app = "";
-                    Utility.Instance.GetDevceInfo(ref platform, ref uuid, ref app);
+                    Utility.Instance.GetDeviceInfo(ref platform, ref uuid, ref app);
                     // An empty add_map.txt is written when the connected device reports a platform
                     // other than the selected model; an existing one is left alone.
                     if (Utility.Instance.Model != platform)

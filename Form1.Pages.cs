@@ -411,7 +411,7 @@ namespace IxlaDex
         /// Every switch rebuilds the page from current state. The Flash page and the my-map page
         /// share one setup.
         /// </summary>
-        private void tabControl1_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void tabControl_main_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             this.Cursor = Cursors.Default;
             switch (tabControl_main.SelectedIndex)
@@ -518,24 +518,24 @@ namespace IxlaDex
 
         private void showNewMapListView()
         {
-            listView_mapMap_newMap.Clear();
-            listView_mapMap_newMap.View = View.Details;
-            listView_mapMap_newMap.GridLines = false;
-            listView_mapMap_newMap.FullRowSelect = true;
-            listView_mapMap_newMap.HideSelection = true;
-            listView_mapMap_newMap.MultiSelect = false;
-            listView_mapMap_newMap.OwnerDraw = Utility.Instance.GetConfigNeedLogin();
+            listView_myMap_newMap.Clear();
+            listView_myMap_newMap.View = View.Details;
+            listView_myMap_newMap.GridLines = false;
+            listView_myMap_newMap.FullRowSelect = true;
+            listView_myMap_newMap.HideSelection = true;
+            listView_myMap_newMap.MultiSelect = false;
+            listView_myMap_newMap.OwnerDraw = Utility.Instance.GetConfigNeedLogin();
 
             int rowHeight = 56;
             ImageList imgList = new ImageList();
             imgList.ImageSize = new System.Drawing.Size(1, rowHeight);    //set item height
-            listView_mapMap_newMap.SmallImageList = imgList;
+            listView_myMap_newMap.SmallImageList = imgList;
 
-            listView_mapMap_newMap.Columns.Add("", 40, HorizontalAlignment.Center);
-            listView_mapMap_newMap.Columns.Add(Tr.Instance.text("TR_MapRegion"), 160, HorizontalAlignment.Center);
-            listView_mapMap_newMap.Columns.Add(Tr.Instance.text("TR_MapVersion"), 180, HorizontalAlignment.Center);
-            listView_mapMap_newMap.Columns.Add(Tr.Instance.text("TR_MapModel"), 200, HorizontalAlignment.Center);
-            listView_mapMap_newMap.Columns.Add(Tr.Instance.text("TR_Price"), 300, HorizontalAlignment.Center);
+            listView_myMap_newMap.Columns.Add("", 40, HorizontalAlignment.Center);
+            listView_myMap_newMap.Columns.Add(Tr.Instance.text("TR_MapRegion"), 160, HorizontalAlignment.Center);
+            listView_myMap_newMap.Columns.Add(Tr.Instance.text("TR_MapVersion"), 180, HorizontalAlignment.Center);
+            listView_myMap_newMap.Columns.Add(Tr.Instance.text("TR_MapModel"), 200, HorizontalAlignment.Center);
+            listView_myMap_newMap.Columns.Add(Tr.Instance.text("TR_Price"), 300, HorizontalAlignment.Center);
 
             ArrayList mapList = Device_Info.NeedBuyMapList;
             if (mapList == null) return;
@@ -550,11 +550,11 @@ namespace IxlaDex
                 items[3] = m.model;
                 items[4] = "TWD " + m.price + Environment.NewLine + m.other_price;
                 ListViewItem item = new ListViewItem(items);
-                listView_mapMap_newMap.Items.Add(item);
+                listView_myMap_newMap.Items.Add(item);
             }
 
             int cnt = 0;
-            foreach (ListViewItem item in listView_mapMap_newMap.Items)
+            foreach (ListViewItem item in listView_myMap_newMap.Items)
             {
                 if (cnt++ % 2 == 0)
                 {
@@ -600,7 +600,7 @@ namespace IxlaDex
                 string price = "";
                 // In map state 3 only maps with a price above 0 show one, and price 0 leaves the
                 // cell blank. Every other state shows "free".
-                if (m_sd.MapState == SD.MAP_STATE.NEED_ACTIVATE____________)
+                if (m_sd.MapState == SD.MAP_STATE.NEED_ACTIVATE)
                 {
                     if (m.price > 0)
                     {
@@ -664,7 +664,7 @@ namespace IxlaDex
             label_modelMap_banner.ForeColor = Utility.Instance.GetBannerTextColorByModel();
             label_modelMap_banner.BackColor = Color.Transparent;
             pb_modelMap_banner.Controls.Add(label_modelMap_banner);
-            if (m_sd.MapState == SD.MAP_STATE.NEED_ACTIVATE____________)
+            if (m_sd.MapState == SD.MAP_STATE.NEED_ACTIVATE)
             {
                 label_modelMap_banner.Text = Tr.Instance.text("TR_SelectOneMapToPurchase");
                 button_modelMap_next.Text = Tr.Instance.text("TR_Purchase");
@@ -740,7 +740,7 @@ namespace IxlaDex
             string currentMapVersion = Utility.Instance.Version2YearQuarter(Utility.Instance.GetUsbMapVersion(null));
             label_map2_warrantyPeriodVal.Text = warrantyPeriod;
             label_map2_UUIDval.Text = Utility.Instance.UUID;
-            label_map2_devicdIdVal.Text = Utility.Instance.DeviceId;
+            label_map2_deviceIdVal.Text = Utility.Instance.DeviceId;
             label_map2_currentMapVal.Text = Utility.Instance.GetUsbMapVersion(null) + " (" + currentMapVersion + ")";
             label_map2_modelVal.Text = modelByCar;
             label_map2_modelVal.Visible = modelByCar.Length > 0;
@@ -749,7 +749,7 @@ namespace IxlaDex
             Color color = Utility.Instance.GetTextColorByModel();
             label_map2_warrantyPeriodVal.ForeColor = color;
             label_map2_UUIDval.ForeColor = color;
-            label_map2_devicdIdVal.ForeColor = color;
+            label_map2_deviceIdVal.ForeColor = color;
             label_map2_currentMapVal.ForeColor = color;
             label_map2_modelVal.ForeColor = color;
 
@@ -781,14 +781,14 @@ namespace IxlaDex
         {
             if (Utility.Instance.AlignTextRightToLeft)
             {
-                checkPage_checkPannelGroup.RightToLeft = RightToLeft.Yes;
+                checkPage_checkPanelGroup.RightToLeft = RightToLeft.Yes;
                 checkPage_inforGroup.RightToLeft = RightToLeft.Yes;
                 checkPage_warrantyGroup.RightToLeft = RightToLeft.Yes;
                 checkPage_nextBtn.RightToLeft = RightToLeft.Yes;
             }
             checkPage_nextBtn.Text = Tr.Instance.text("TR_Next").Trim();
-            checkPage_checkPannelGroup.Text = Tr.Instance.text("TR_MapStatus").Trim();
-            checkPage_noBananaLabel.Text = Tr.Instance.text("TR_UnknownSDCard").Trim();
+            checkPage_checkPanelGroup.Text = Tr.Instance.text("TR_MapStatus").Trim();
+            checkPage_unknownSdLabel.Text = Tr.Instance.text("TR_UnknownSDCard").Trim();
             checkPage_noUpdateLabel.Text = Tr.Instance.text("TR_NoNeedUpgrade").Trim();
             checkPage_mapUpdateLabel.Text = Tr.Instance.text("TR_MapOutOfDate").Trim();
             checkPage_keyUpdateLabel.Text = Tr.Instance.text("TR_KeyExpired").Trim();
@@ -817,7 +817,7 @@ namespace IxlaDex
             {
                 case SD.MAP_STATE.BACKUPED_BEFORE_UPDATE:
                 case SD.MAP_STATE.UPDATED_MODEL_NOT_CARINFO:
-                case SD.MAP_STATE.NEED_ACTIVATE____________:
+                case SD.MAP_STATE.NEED_ACTIVATE:
                     setButtonEnable(checkPage_nextBtn, true);
                     break;
                 default:
@@ -834,22 +834,22 @@ namespace IxlaDex
                     pb_keyBanner.Image.Dispose();
                 pb_keyBanner.Image = Image.FromFile(banner);
             }
-            label2_keyBanner.Parent = pb_keyBanner;
-            label2_keyBanner.ForeColor = Utility.Instance.GetBannerTextColorByModel();
-            label2_keyBanner.BackColor = Color.Transparent;
-            label2_keyBanner.Location = new Point(20, 20);
-            pb_keyBanner.Controls.Add(label2_keyBanner);
+            label_keyBanner.Parent = pb_keyBanner;
+            label_keyBanner.ForeColor = Utility.Instance.GetBannerTextColorByModel();
+            label_keyBanner.BackColor = Color.Transparent;
+            label_keyBanner.Location = new Point(20, 20);
+            pb_keyBanner.Controls.Add(label_keyBanner);
 
             if (Utility.Instance.AlignTextRightToLeft)
             {
-                label2_keyBanner.RightToLeft = RightToLeft.Yes;
+                label_keyBanner.RightToLeft = RightToLeft.Yes;
                 btn_buyOnline.RightToLeft = RightToLeft.Yes;
                 keyPage_getKeyBtn.RightToLeft = RightToLeft.Yes;
                 keyPage_SCIDGroup.RightToLeft = RightToLeft.Yes;
             }
             else
             {
-                label2_keyBanner.RightToLeft = RightToLeft.No;
+                label_keyBanner.RightToLeft = RightToLeft.No;
             }
 
             // In this mode only the first three code boxes and the first two Pot boxes are used.
@@ -894,14 +894,14 @@ namespace IxlaDex
 
             if (m_canBuyOnline)
             {
-                label2_keyBanner.Text = Tr.Instance.text("TR_KeyPageTip2").Trim();
+                label_keyBanner.Text = Tr.Instance.text("TR_KeyPageTip2").Trim();
                 btn_buyOnline.Visible = true;
             }
             else
             {
-                label2_keyBanner.Text = Tr.Instance.text("TR_KeyPageTip1").Trim();
+                label_keyBanner.Text = Tr.Instance.text("TR_KeyPageTip1").Trim();
                 // Without the buy button, the tip is widened to span the code group.
-                label2_keyBanner.Width = keyPage_SCIDGroup.Width;
+                label_keyBanner.Width = keyPage_SCIDGroup.Width;
                 btn_buyOnline.Visible = false;
             }
 

@@ -78,9 +78,9 @@ namespace IxlaDex
 				private Label checkPage_modelLabel;
 				private GroupBox checkPage_nextGroup;
 				private Button checkPage_nextBtn;
-				private GroupBox checkPage_checkPannelGroup;
-				private Panel checkPage_noBananaPanel;
-				private Label checkPage_noBananaLabel;
+				private GroupBox checkPage_checkPanelGroup;
+				private Panel checkPage_unknownSdPanel;
+				private Label checkPage_unknownSdLabel;
 				private Panel checkPage_keyUpdatePanel;
 				private Label checkPage_keyUpdateLabel;
 				private Panel checkPage_mapUpdatePanel;
@@ -110,7 +110,7 @@ namespace IxlaDex
 				private Label label_finishBanner;
 				private Label label_finishPage_status;
 				private GroupBox groupBox1;
-				private Label label2_keyBanner;
+				private Label label_keyBanner;
 				private TabPage tabPage_activation;
 				private GroupBox groupBox_activation_1;
 				private Label label_activation_model;
@@ -125,7 +125,7 @@ namespace IxlaDex
 				private TabControl tabControl_myMap;
 				private Label label_myMap_banner;
 				private TabPage tabPage_myMap_buy;
-				private ListView listView_mapMap_newMap;
+				private ListView listView_myMap_newMap;
 				private Button button_myMap_download;
 				private TabPage tabPage_Failed;
 				private Button button_myMap_refresh;
@@ -140,10 +140,10 @@ namespace IxlaDex
 				private Label label_map2_warrantyPeriodVal;
 				private Label label_map2_warrantyPeriod;
 				private Label label_map2_UUID;
-				private Label label_map2_devicdId;
+				private Label label_map2_deviceId;
 				private Label label_map2_currentMap;
 				private Label label_map2_currentMapVal;
-				private Label label_map2_devicdIdVal;
+				private Label label_map2_deviceIdVal;
 				private Label label_map2_UUIDval;
 				private PictureBox pb_myMap_banner;
 				private PictureBox pb_keyBanner;
@@ -170,7 +170,7 @@ namespace IxlaDex
 				private TextBox textBox_email;
 				private TextBox textBox_passwd;
 				private Button welcomePage_startBtn;
-				private TableLayoutPanel tableLayoutPanel_mayMap_L1;
+				private TableLayoutPanel tableLayoutPanel_myMap_L1;
 				private ColumnHeader columnHeader1;
 				private ColumnHeader columnHeader2;
 				private ColumnHeader columnHeader3;
@@ -212,11 +212,11 @@ namespace IxlaDex
 				private TabPage tabPage_unzip;
 				private TableLayoutPanel tableLayoutPanel2;
 				private Button btn_unzip_browse1;
-				private Label label9;
+				private Label label_unzip_input;
 				private TextBox textBox_unzip_inputFile;
 				private TextBox textBox_unzip_output;
-				private Label label10;
-				private Label label_unzup_title;
+				private Label label_unzip_output;
+				private Label label_unzip_title;
 				private Label label_unzip_Result;
 				private Button button_unzip_start;
 

@@ -15,7 +15,7 @@ namespace IxlaDex
             public const int NOT_BACKUP_BEFORE_UPDATE = 0;
             public const int BACKUPED_BEFORE_UPDATE = 1;
             public const int UPDATED_MODEL_NOT_CARINFO = 2;
-            public const int NEED_ACTIVATE____________ = 3;
+            public const int NEED_ACTIVATE = 3;
         }
 
         string m_backupCard = null;

@@ -203,11 +203,11 @@ namespace IxlaDex
         {
             string file = Application.StartupPath + "\\Config\\Config.ini";
             IniFile ini = new IniFile(file);
-            string stemodels = ini.IniReadValue("TWO_STEP_MODE", "models").Trim();
+            string stepModels = ini.IniReadValue("TWO_STEP_MODE", "models").Trim();
             char[] delimiterChars = { ',' };
 
             // Empty entries are not removed, so spaces around commas stay in each model name.
-            return stemodels.Split(delimiterChars);
+            return stepModels.Split(delimiterChars);
         }
 
         public string getFullMapCodeModels()
@@ -271,8 +271,8 @@ namespace IxlaDex
         //Disk C driver C:\
         public string getSectorName(string dirPath)
         {
-            string[] sectoer = dirPath.Split(':');
-            return sectoer[0] + ":\\";
+            string[] sectors = dirPath.Split(':');
+            return sectors[0] + ":\\";
         }
 
         //check is not  string only include 0-9 A-F a-f

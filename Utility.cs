@@ -16,7 +16,7 @@ namespace IxlaDex
     /// </summary>
     public partial class Utility
     {
-        #region SingelTon
+        #region Singleton
         private static volatile Utility m_singletonUtility = null;
         private static Mutex ms_threadMutex = new Mutex();
 
@@ -408,7 +408,7 @@ namespace IxlaDex
         /// 取得網購的網站
         /// </summary>
         /// <returns></returns>
-        public string getBuyOnlineUserManul()
+        public string getBuyOnlineUserManual()
         {
             return "";
         }
@@ -753,7 +753,7 @@ namespace IxlaDex
 
             return ini.IniReadValue("SYSTEM", "install_license").Trim().Equals("1");
         }
-        int m_keeyHistoryMap = -1;
+        int m_keepHistoryMap = -1;
         /// <summary>
         /// 取得軟體中必要的設定保留歷史version
         /// </summary>
@@ -762,7 +762,7 @@ namespace IxlaDex
         {
             Boolean keep = false;
 
-            if (m_keeyHistoryMap < 0)
+            if (m_keepHistoryMap < 0)
             {       // Instance just created, need to evaluate the flag
                 IniFile ini = new IniFile(Application.StartupPath + "\\Config\\Config.ini");
                 string phm = ini.IniReadValue("SYSTEM", "keep_history_map").Trim();
@@ -773,15 +773,15 @@ namespace IxlaDex
 
                 if (keep)
                 {
-                    m_keeyHistoryMap = 1; // Flag 1: keep
+                    m_keepHistoryMap = 1; // Flag 1: keep
                 }
                 else
                 {
-                    m_keeyHistoryMap = 0; // Flag 0: erase
+                    m_keepHistoryMap = 0; // Flag 0: erase
                 }
             }
 
-            return (1 == m_keeyHistoryMap); // Value computed and stored in singleton?
+            return (1 == m_keepHistoryMap); // Value computed and stored in singleton?
         }
 
         /// <summary>
@@ -1263,9 +1263,9 @@ namespace IxlaDex
         }
         #endregion
 
-        #region Activaton Code使用此碼
+        #region Activation Code使用此碼
         /// <summary>
-        /// Activaton Code使用此碼
+        /// Activation Code使用此碼
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
@@ -1517,7 +1517,7 @@ namespace IxlaDex
             }
             string uuid = "";
             string deviceid = "";
-            GetDevceInfo(ref m_usbModel, ref uuid, ref deviceid);
+            GetDeviceInfo(ref m_usbModel, ref uuid, ref deviceid);
             return m_usbModel;
         }
         #endregion
@@ -1531,7 +1531,7 @@ namespace IxlaDex
             }
             string model = "";
             string deviceid = "";
-            GetDevceInfo(ref model, ref m_usbUUID, ref deviceid);
+            GetDeviceInfo(ref model, ref m_usbUUID, ref deviceid);
             return m_usbUUID;
         }
         #endregion
@@ -1545,7 +1545,7 @@ namespace IxlaDex
             }
             string model = "";
             string uuid = "";
-            GetDevceInfo(ref model, ref uuid, ref m_usbDeviceId);
+            GetDeviceInfo(ref model, ref uuid, ref m_usbDeviceId);
             return m_usbDeviceId;
         }
         #endregion
@@ -1579,7 +1579,7 @@ namespace IxlaDex
         #endregion
 
         #region 取得Car Info
-        public bool GetDevceInfo(ref string model, ref string uuid, ref string deviceId)
+        public bool GetDeviceInfo(ref string model, ref string uuid, ref string deviceId)
         {
             bool ret = true;
 
@@ -1627,7 +1627,7 @@ namespace IxlaDex
         }
         #endregion
 
-        #region GetUsbMapDate
+        #region DirSize
         public long DirSize(DirectoryInfo dir)
         {
             try
@@ -1643,7 +1643,7 @@ namespace IxlaDex
         }
         #endregion
 
-        #region 使用Demo地圖
+        #region writeFile
         public bool writeFile(string file, string data)
         {
             bool result = true;
@@ -1773,10 +1773,10 @@ namespace IxlaDex
         }
         #endregion
 
-        #region CleanfiyBrowser
+        #region CleanifyBrowserPath
 
         /// <summary>
-        /// CleanfiyBrowser
+        /// CleanifyBrowserPath
         /// </summary>
         private string CleanifyBrowserPath(string p)
         {

@@ -966,7 +966,7 @@ namespace IxlaDex
 
             return result;
         }
-        private bool myVoid(Stream strm)
+        private bool parseSaveMapUpdateLog(Stream strm)
         {
             return true;
         }
@@ -978,7 +978,7 @@ namespace IxlaDex
                 "&map=" + Utility.Here2Navteq (map_version) + "&status=" + status;
 
             // The reply is not inspected; only errorNo shows failure.
-            getWeb(uri, "GET", this.myVoid, ref errorNo);
+            getWeb(uri, "GET", this.parseSaveMapUpdateLog, ref errorNo);
 
         }
 
@@ -1083,7 +1083,7 @@ namespace IxlaDex
             return m_modelTool;
         }
 
-        private bool parserReportError(Stream strm)
+        private bool parseReportError(Stream strm)
         {
             bool result = true;
             return result;
@@ -1096,7 +1096,7 @@ namespace IxlaDex
             string uri = https(server) + "/WEBAPI/KAP6?api=error_report&tool=" + toolName + "&msg=" + msg.Replace("=", ":").Replace("&", ":");
 
 
-            getWeb(uri, "GET", this.parserReportError, ref errorNo);
+            getWeb(uri, "GET", this.parseReportError, ref errorNo);
         }
 
 
@@ -1224,19 +1224,19 @@ namespace IxlaDex
             return result;
         }
 
-        private bool parseMtxAddDownloadbleMap(Stream strm)
+        private bool parseMtxAddDownloadableMap(Stream strm)
         {
             bool result = true;
             return result;
         }
 
-        public bool MtxAddDownloadbleMap(string server, int account_id, string model, string uuid, string map_name, string map_file, string map_version, ref int errorNo)
+        public bool MtxAddDownloadableMap(string server, int account_id, string model, string uuid, string map_name, string map_file, string map_version, ref int errorNo)
         {
             string argvs = "&account_id=" + account_id + "&model=" + model + "&uuid=" + uuid + "&map_name=" + map_name + "&map_file=" + map_file + "&map_version=" + Utility.Here2Navteq (map_version);
             string uri = https(server) + "/WEBAPI/MTX?api=add_downloadable_map" + argvs;
 
-            bool result = getWeb(uri, "GET", this.parseMtxAddDownloadbleMap, ref errorNo);
-            Log.Instance().writeLog("MtxAddDownloadbleMap(): argvs=" + argvs + ", result=" + result, Log_Status.Info);
+            bool result = getWeb(uri, "GET", this.parseMtxAddDownloadableMap, ref errorNo);
+            Log.Instance().writeLog("MtxAddDownloadableMap(): argvs=" + argvs + ", result=" + result, Log_Status.Info);
 
             return result;
         }

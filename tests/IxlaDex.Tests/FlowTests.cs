@@ -56,12 +56,12 @@ namespace IxlaDex.Tests
                 TabControl pages = Env.Get<TabControl>(form, "tabControl_main");
                 object info = Static("Model_Info");
                 string url = Env.StubUrl + "/maps/DEMO1.zip", download = Path.Combine(m_root, "Download");
-                Action next = () => Env.Call(form, "checkPage_nextBtn_Click_1", null, EventArgs.Empty);
+                Action next = () => Env.Call(form, "checkPage_nextBtn_Click", null, EventArgs.Empty);
                 Env.Set(form, "m_downloadMapUri", url);
 
                 // A separated-download profile: the map is picked on page 6, nothing is downloaded.
                 Env.Set(info, "Separated_Map_Download", true);
-                sd.MapState = SD.MAP_STATE.NEED_ACTIVATE____________;
+                sd.MapState = SD.MAP_STATE.NEED_ACTIVATE;
                 pages.SelectedIndex = 2;
                 next();
                 Assert.Equal(6, pages.SelectedIndex);
@@ -76,7 +76,7 @@ namespace IxlaDex.Tests
                 Assert.False(Directory.Exists(download));
 
                 // Key expired: the map of the unit's model is downloaded and unpacked, then the key page.
-                sd.MapState = SD.MAP_STATE.NEED_ACTIVATE____________;
+                sd.MapState = SD.MAP_STATE.NEED_ACTIVATE;
                 Downloaded("DEMO1", url, File.ReadAllBytes(Path.Combine(Env.StubData, "maps", "DEMO1.zip")));
                 next();
                 Assert.Equal(3, pages.SelectedIndex);
@@ -138,7 +138,7 @@ namespace IxlaDex.Tests
                 SetStatic("NeedBuyMapList", new ArrayList { fresh });
                 Env.Set(Static("Warranty"), "Period", "2024-01-01 ~ 2027-01-01");
                 TabControl pages = Env.Get<TabControl>(form, "tabControl_main"), tabs = Env.Get<TabControl>(form, "tabControl_myMap");
-                ListView freeList = Env.Get<ListView>(form, "listView_myMap_freeMap"), newList = Env.Get<ListView>(form, "listView_mapMap_newMap");
+                ListView freeList = Env.Get<ListView>(form, "listView_myMap_freeMap"), newList = Env.Get<ListView>(form, "listView_myMap_newMap");
                 Button download = Env.Get<Button>(form, "button_myMap_download");
 
                 pages.SelectedIndex = 7;

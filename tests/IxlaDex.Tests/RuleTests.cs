@@ -160,7 +160,7 @@ namespace IxlaDex.Tests
                 Assert.Equal("F150-EU@HHHHHHHHHHFK", U.UUID);
                 string model = "", uuid = "", id = "";
                 U.CarInfoPath = "\\nothing";
-                Assert.False(U.GetDevceInfo(ref model, ref uuid, ref id));
+                Assert.False(U.GetDeviceInfo(ref model, ref uuid, ref id));
                 Assert.Equal("@", uuid);
 
                 F("carinfo/pinfo.txt", "Model=F150-EU", "DeviceID=HHHHHHHHHHFK", "UUID=U-1");

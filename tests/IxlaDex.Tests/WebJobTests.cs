@@ -235,7 +235,7 @@ namespace IxlaDex.Tests
             {
                 Form1 form = StartOnStub();
                 TabControl pages = Env.Get<TabControl>(form, "tabControl_main");
-                Panel[] panels = new[] { "noBanana", "noUpdate", "mapUpdate", "keyUpdate" }
+                Panel[] panels = new[] { "unknownSd", "noUpdate", "mapUpdate", "keyUpdate" }
                     .Select(p => Env.Get<Panel>(form, "checkPage_" + p + "Panel")).ToArray();
                 Func<int> check = () =>
                 {
