@@ -13,8 +13,8 @@ using Xunit;
 namespace IxlaDex.Tests
 {
     /// <summary>
-    /// J7 Next on the map status page, J8 the model's maps page, J9 the my-maps page, J10 download
-    /// and unpack, J11 the copy to a carinfo unit, J16 the failed page. Each test starts behind card detection: it sets the
+    /// Next on the map status page, the model's maps page, the my-maps page, download
+    /// and unpack, the copy to a carinfo unit, the failed page. Each test starts behind card detection: it sets the
     /// card state that detection would set; most place a finished download in the download
     /// folder (the resume path).
     /// </summary>

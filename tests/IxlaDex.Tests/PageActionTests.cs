@@ -11,7 +11,7 @@ using Xunit;
 namespace IxlaDex.Tests
 {
     /// <summary>
-    /// J15 Home on the finish page, J17 the unzip page, J11 the card backup before each copy to a
+    /// Home on the finish page, the unzip page, the card backup before each copy to a
     /// removable card.
     /// </summary>
     public class PageActionTests

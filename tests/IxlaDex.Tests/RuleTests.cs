@@ -9,7 +9,7 @@ using Xunit;
 
 namespace IxlaDex.Tests
 {
-    /// <summary>J18: the rules under the jobs in Utility, Device_Info, Log and Tr.</summary>
+    /// <summary>The rules under the jobs in Utility, Device_Info, Log and Tr.</summary>
     public class RuleTests : IDisposable
     {
         static readonly Utility U = Utility.Instance;

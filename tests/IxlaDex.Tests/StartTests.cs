@@ -6,7 +6,7 @@ using Xunit;
 
 namespace IxlaDex.Tests
 {
-    /// <summary>J1 start the program, J3 choose the language.</summary>
+    /// <summary>Starting the program and choosing the language.</summary>
     public class StartTests
     {
         [Fact]

@@ -12,9 +12,9 @@ using Xunit;
 namespace IxlaDex.Tests
 {
     /// <summary>
-    /// The jobs that talk to the web side, against the web stand-in: J2 self-update check and
-    /// config refresh, J5 start a session, J6 check the card's map, J12 secret code on page 3,
-    /// J13 buy online, J14 activation on page 5, J18 the web client's parsers.
+    /// The jobs that talk to the web side, against the web stand-in: self-update check and
+    /// config refresh, start a session, check the card's map, secret code on page 3,
+    /// buy online, activation on page 5, the web client's parsers.
     /// </summary>
     public class WebJobTests : IDisposable
     {
