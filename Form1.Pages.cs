@@ -139,7 +139,7 @@ namespace IxlaDex
             }
 
             // This mode forces Keep_History off, so the branch below always goes to
-            // CheckSdMapStatus instead of tab 7.
+            // CheckSdMapStatus instead of the my-map page.
             if (m_valrovanMode)
                 Device_Info.Model_Info.Keep_History = false;
             Thread.Sleep(1000);
